@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Text;
+using System.Configuration;
+
+
+namespace OBNERIO.Common
+{
+
+    public static class LogClass
+    {
+        public enum LogType
+        {
+            Info,
+            Warning,
+            Error,
+            Debug
+        }
+
+        /// <summary>
+        /// This needs HttpContext.Current, so it works only during a request. Each day appends to
+        /// its own file named from LogPath plus the yyyy-MM-dd date, so LogPath must end with a
+        /// slash, e.g. "~/Log/".
+        /// </summary>
+        public static void Add(LogType Ltype, string exception, string sql)
+        {
+            CheckLogFolder();
+
+            String m_LogFile = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["LogPath"].ToString() + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            StringBuilder strLog = new StringBuilder(1000);
+            strLog.Append(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>\r\n");
+
+            strLog.Append("LogType：【" + Ltype + "】 Time：【" + DateTime.Now.ToString() + "】");
+            strLog.Append("\r\nURL: \r\n " + HttpContext.Current.Request.Url);
+            strLog.Append("\r\nSQL：\r\n " + sql);
+            strLog.Append("\r\nDebug：\r\n   ");
+            strLog.Append(exception);
+
+            strLog.Append("\r\n\r\n");
+
+            // This appends UTF-16 text.
+            StreamWriter sw = new StreamWriter(m_LogFile, true, Encoding.Unicode);
+            sw.Write(strLog);
+            sw.Close();
+        }
+
+        private static void CheckLogFolder()
+        {
+            if (!Directory.Exists(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["LogPath"].ToString()))) Directory.CreateDirectory(HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["LogPath"].ToString()));
+        }
+    }
+}
