@@ -257,7 +257,15 @@ namespace OBNERIO.Common
         public enum FillType
         {
             InputModel,
-            InputControl
+            InputControl,
+            ModelForm = InputModel,
+            Page = InputModel,
+            Get = InputModel,
+            ToModel = InputModel,
+            FillForm = InputControl,
+            DB = InputControl,
+            Show = InputControl,
+            ToForm = InputControl
         }
 
 

@@ -15,7 +15,13 @@ namespace OBNERIO.Common
             Info,
             Warning,
             Error,
-            Debug
+            Debug,
+            异常,
+            失败,
+            警告,
+            Normal,
+            Operation,
+            EVENT
         }
 
         /// <summary>

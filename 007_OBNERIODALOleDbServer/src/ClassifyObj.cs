@@ -91,7 +91,7 @@ namespace OBNERIO.DALOleDbServer
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             RecordCount = int.Parse(OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parameters).ToString());
-            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, out PageCount, parameters);
+            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, ref PageCount, parameters);
         }
         /// <summary>
         /// GetCount

@@ -10,14 +10,14 @@ namespace OBNERIO.DALOleDbServer
         /// Static, so one filter is shared by every caller in the process until a method consumes
         /// and clears it.
         /// </summary>
-        private static OBNERIO.DALFactory.IFilter _IFilter = null;
+        private static OBNERIO.DALOleDbServer.IFilter _IFilter = null;
         #endregion
 
         #region 公共属性
         /// <summary>
         /// 过滤对象
         /// </summary>
-        public static OBNERIO.DALFactory.IFilter IFilter
+        public static OBNERIO.DALOleDbServer.IFilter IFilter
         {
             get { return _IFilter; }
             set { _IFilter = value; }

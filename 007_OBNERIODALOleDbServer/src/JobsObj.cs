@@ -110,7 +110,7 @@ namespace OBNERIO.DALOleDbServer
             // The scalar is converted through ToString and int.Parse, so any numeric type the
             // provider returns is accepted. A null result would throw.
             RecordCount = int.Parse(OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parameters).ToString());
-            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, out PageCount, parameters);
+            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, ref PageCount, parameters);
         }
         /// <summary>
         /// GetCount

@@ -129,7 +129,7 @@ namespace OBNERIO.DALOleDbServer
             // This assumes the count query returns an int scalar.
             RecordCount = (int)DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parms);
             
-            return DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, out PageCount, parms); ;
+            return DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, ref PageCount, parms); ;
         }
         #endregion "分页查询"
 

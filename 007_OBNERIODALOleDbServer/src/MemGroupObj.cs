@@ -131,7 +131,7 @@ namespace OBNERIO.DALOleDbServer
             // The cast expects ExecuteScalar to return a boxed int.
             RecordCount = (int)DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parms);
             
-            return DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, out PageCount, parms); ;
+            return DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, ref PageCount, parms); ;
         }
         #endregion "分页查询"
 

@@ -123,7 +123,7 @@ namespace OBNERIO.DALOleDbServer
             // The cast assumes the count query returns a non-null Int32; any other type throws
             // InvalidCastException.
             RecordCount = (int)OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parameters);
-            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, out PageCount, parameters);
+            return OBNERIO.DALHelper.DbHelper.ExecutePage(sql, PageIndex, PageSize, RecordCount, ref PageCount, parameters);
         }
 
         /// <summary>

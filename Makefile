@@ -1,0 +1,26 @@
+# make test: build, assemble the site, run every test.  make run: serve the site at http://127.0.0.1:8080/
+CONFIG := Release
+SITE := site
+PORT := 8080
+
+.PHONY: build site test run
+
+build:
+	dotnet build BackEnd.sln -c $(CONFIG) -nologo
+
+# the runnable Web Site: libraries in bin/, 001 and 002 classes in App_Code/, controls, public root, Admins/
+site: build
+	rm -rf $(SITE)
+	mkdir -p $(SITE)/bin $(SITE)/App_Code $(SITE)/Controls $(SITE)/Admins
+	cp 010_OBNERIOBll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
+	cp 001_part/src/*.cs 002_part/src/*.cs $(SITE)/App_Code/
+	cp -r 003_part/src/. $(SITE)/
+	cp -r 004_part/src/. $(SITE)/Admins/
+	if ls 002_part/src/*.ascx >/dev/null 2>&1; then cp 002_part/src/*.ascx $(SITE)/Controls/; fi
+	sqlite3 $(SITE)/App_Data/backend.db < $(SITE)/App_Data/Schema.sql
+
+test: site
+	if [ -d tests ]; then dotnet test tests -c $(CONFIG) -nologo; fi
+
+run: site
+	./serve.sh $(SITE) $(PORT)
