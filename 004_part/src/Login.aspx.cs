@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using OBNERIO.Bll;
 using OBNERIO.Common;
-using OBNERIO.Common.DialogClass;
+using static OBNERIO.Common.DialogClass;
 
 public partial class Admins_Login : System.Web.UI.Page
 {

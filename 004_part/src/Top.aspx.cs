@@ -12,8 +12,8 @@ using OBNERIO.Common;
 
 using OBNERIO.Model;
 using OBNERIO.Bll;
-using OBNERIO.DALOleDbServer.DBFilters;
-using OBNERIO.DALOleDbServer.AdminsObj;
+using OBNERIO.DALOleDbServer;
+using static OBNERIO.DALOleDbServer.AdminsObj;
 
 public partial class Admins_Top : System.Web.UI.Page
 {
