@@ -20,6 +20,7 @@ namespace BackEnd.Tests
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(SiteDir, "App_Data", "backend.db"), Path.Combine(dir, "backend.db"));
             AppDomain.CurrentDomain.SetData("DataDirectory", dir);
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
         }
 
         /// <summary>Call before the first database access.</summary>

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    /// <summary>
+    /// Serves a copy of the assembled site (with a fresh database) through serve.sh on free
+    /// loopback ports, shared by the HTTP tests.
+    /// </summary>
+    public sealed class SiteFixture : IDisposable
+    {
+        private readonly Process server;
+        public readonly string Root;
+        public readonly string BaseUrl;
+
+        public SiteFixture()
+        {
+            Root = Path.Combine(Path.GetTempPath(), "backend-site-" + Guid.NewGuid().ToString("N"));
+            Process.Start("cp", "-r \"" + TestDatabase.SiteDir + "\" \"" + Root + "\"").WaitForExit();
+            int port = FreePort(), fastcgiPort = FreePort();
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            string script = Path.Combine(Path.GetDirectoryName(TestDatabase.SiteDir), "serve.sh");
+            server = Process.Start(new ProcessStartInfo("bash", "\"" + script + "\" \"" + Root + "\" " + port + " " + fastcgiPort)
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            // the first request compiles App_Code and the page: wait until the login page answers
+            for (int i = 0; i < 120; i++)
+            {
+                try
+                {
+                    if (new SiteClient(this).Get("Admins/Login.aspx").Contains("txtfAccount")) return;
+                }
+                catch (HttpRequestException) { }
+                Thread.Sleep(1000);
+            }
+            throw new InvalidOperationException("The site did not start.");
+        }
+
+        public void Dispose()
+        {
+            Process.Start("kill", "-TERM " + server.Id).WaitForExit();
+            server.WaitForExit(10000);
+            Directory.Delete(Root, true);
+        }
+
+        /// <summary>Runs SQL on the served site's database (test data the pages cannot make).</summary>
+        public void Sql(string sql)
+        {
+            Process p = Process.Start(new ProcessStartInfo("sqlite3", "\"" + Path.Combine(Root, "App_Data", "backend.db") + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true });
+            p.StandardInput.WriteLine(sql + ";");
+            p.StandardInput.Close();
+            p.WaitForExit();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+    }
+
+    [CollectionDefinition("site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+    /// <summary>
+    /// A browser-like client: keeps cookies, posts a page's form back with its hidden fields.
+    /// </summary>
+    public sealed class SiteClient
+    {
+        private readonly SiteFixture site;
+        private readonly HttpClient http;
+        public readonly CookieContainer Cookies = new CookieContainer();
+        public string LastUrl;
+
+        public SiteClient(SiteFixture site)
+        {
+            this.site = site;
+            http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true });
+        }
+
+        public string Get(string path)
+        {
+            return Read(http.GetAsync(site.BaseUrl + path).Result);
+        }
+
+        /// <summary>Posts the form of the page last read from path, with its hidden fields and these values.</summary>
+        public string Post(string path, string page, IDictionary<string, string> values)
+        {
+            Dictionary<string, string> form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"")
+                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            foreach (KeyValuePair<string, string> v in values) form[v.Key] = v.Value;
+            return Read(http.PostAsync(site.BaseUrl + path, new FormUrlEncodedContent(form)).Result);
+        }
+
+        public string Post(string path, IDictionary<string, string> values)
+        {
+            return Post(path, Get(path), values);
+        }
+
+        /// <summary>Logs in as a browser does: the code image sets the CheckCode cookie, the user types it.</summary>
+        public string Login(string account, string password)
+        {
+            string page = Get("Admins/Login.aspx");
+            Get("Admins/CheckCode.aspx");
+            return Post("Admins/Login.aspx", page, new Dictionary<string, string>
+            {
+                { "txtfAccount", account }, { "txtfPwd", password }, { "verycode", Cookie("CheckCode") }, { "btnLogin", "登录" }
+            });
+        }
+
+        public string Cookie(string name)
+        {
+            Cookie c = Cookies.GetCookies(new Uri(site.BaseUrl))[name];
+            return c == null ? null : c.Value;
+        }
+
+        private string Read(HttpResponseMessage response)
+        {
+            LastUrl = response.RequestMessage.RequestUri.AbsolutePath;
+            return Encoding.UTF8.GetString(response.Content.ReadAsByteArrayAsync().Result);
+        }
+    }
+}
