@@ -16,11 +16,10 @@ namespace BackEnd.Tests
 
         static TestDatabase()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data");
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(SiteDir, "App_Data", "backend.db"), Path.Combine(dir, "backend.db"));
+            File.Copy(Path.Combine(SiteDir, "App_Data", "backend.db"), Path.Combine(dir, "backend.db"), true);
             AppDomain.CurrentDomain.SetData("DataDirectory", dir);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
         }
 
         /// <summary>Call before the first database access.</summary>
