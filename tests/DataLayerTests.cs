@@ -158,26 +158,26 @@ namespace BackEnd.Tests
         public void Filters_UpdateOnlyTheFilteredRow_MatchPartOfAName_AndOrderSafely()
         {
             IAbouts dal = DataAccess.CreateAbouts();
-            dal.Add(new AboutsModel { AboutNameCN = "公司简介", OrderSort = "1" }, "INSERT INTO Abouts (AboutNameCN, OrderSort) VALUES (@AboutNameCN, @OrderSort)");
-            dal.Add(new AboutsModel { AboutNameCN = "公司文化", OrderSort = "2" }, "INSERT INTO Abouts (AboutNameCN, OrderSort) VALUES (@AboutNameCN, @OrderSort)");
+            dal.Add(new AboutsModel { AboutNameCN = "筛选简介", OrderSort = "1" }, "INSERT INTO Abouts (AboutNameCN, OrderSort) VALUES (@AboutNameCN, @OrderSort)");
+            dal.Add(new AboutsModel { AboutNameCN = "筛选文化", OrderSort = "2" }, "INSERT INTO Abouts (AboutNameCN, OrderSort) VALUES (@AboutNameCN, @OrderSort)");
 
             // a name filter matches part of a name, and the filter's ORDER BY is honoured
-            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "公司" }, OrderByField = "OrderSort", OrderBySort = "DESC" };
+            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "OrderSort", OrderBySort = "DESC" };
             DataTable both = dal.GetList("SELECT * FROM Abouts");
-            Assert.Equal(new object[] { "公司文化", "公司简介" }, new[] { both.Rows[0]["AboutNameCN"], both.Rows[1]["AboutNameCN"] });
+            Assert.Equal(new object[] { "筛选文化", "筛选简介" }, new[] { both.Rows[0]["AboutNameCN"], both.Rows[1]["AboutNameCN"] });
 
             // model and filter parameters together: only the filtered row changes
             DBFilters.IFilter = new AboutsObj.FileterSql { model = { Id = both.Rows[1]["Id"].ToString() } };
             Assert.Equal(1, dal.Update(new AboutsModel { OrderSort = "9" }, "UPDATE Abouts SET OrderSort = @OrderSort"));
-            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "公司" }, OrderByField = "OrderSort", OrderBySort = "DESC" };
+            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "OrderSort", OrderBySort = "DESC" };
             DataTable after = dal.GetList("SELECT * FROM Abouts");
-            Assert.Equal(new object[] { "公司简介", 9, "公司文化", 2 },
+            Assert.Equal(new object[] { "筛选简介", 9, "筛选文化", 2 },
                 new[] { after.Rows[0]["AboutNameCN"], after.Rows[0]["OrderSort"], after.Rows[1]["AboutNameCN"], after.Rows[1]["OrderSort"] });
 
             // an unsafe ORDER BY is dropped, the query still runs
-            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "公司" }, OrderByField = "Id; DELETE FROM Abouts", OrderBySort = "DESC" };
+            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "Id; DELETE FROM Abouts", OrderBySort = "DESC" };
             Assert.Equal(2, dal.GetList("SELECT * FROM Abouts").Rows.Count);
-            Assert.Equal(2, dal.GetCount("SELECT COUNT(*) FROM Abouts WHERE AboutNameCN LIKE '公司%'"));
+            Assert.Equal(2, dal.GetCount("SELECT COUNT(*) FROM Abouts WHERE AboutNameCN LIKE '筛选%'"));
         }
     }
 }
