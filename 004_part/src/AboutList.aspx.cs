@@ -10,9 +10,9 @@ using System.Web.UI.HtmlControls;
 using OBNERIO.Bll;
 using OBNERIO.Model;
 using OBNERIO.Common;
-using OBNERIO.Common.DialogClass;
+using static OBNERIO.Common.DialogClass;
 using OBNERIO.DALOleDbServer;
-using OBNERIO.DALOleDbServer.AboutsObj;
+using static OBNERIO.DALOleDbServer.AboutsObj;
 
 public partial class Admins_AboutList : System.Web.UI.Page
 {

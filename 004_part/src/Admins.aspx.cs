@@ -10,8 +10,8 @@ using OBNERIO.Common;
 
 using OBNERIO.Bll;
 using OBNERIO.Model;
-using OBNERIO.DALOleDbServer.DBFilters;
-using OBNERIO.DALOleDbServer.AdminsObj;
+using OBNERIO.DALOleDbServer;
+using static OBNERIO.DALOleDbServer.AdminsObj;
 
 /// <summary>
 /// 管理员管理

@@ -10,6 +10,7 @@ using OBNERIO.Bll;
 using OBNERIO.Common;
 using OBNERIO.DALOleDbServer;
 using OBNERIO.Model;
+using DALOleDbServer = OBNERIO.DALOleDbServer;
 /// <summary>
 ///AdminsList 的摘要说明
 /// </summary>

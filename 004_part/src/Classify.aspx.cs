@@ -9,6 +9,7 @@ using OBNERIO.Bll;
 using OBNERIO.Common;
 using OBNERIO.DALOleDbServer;
 using OBNERIO.Model;
+using DALOleDbServer = OBNERIO.DALOleDbServer;
 /// <summary>
 ///Classify 的摘要说明
 /// </summary>

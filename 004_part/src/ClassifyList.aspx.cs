@@ -11,6 +11,7 @@ using OBNERIO.Bll;
 using OBNERIO.Common;
 using OBNERIO.DALOleDbServer;
 using OBNERIO.Model;
+using DALOleDbServer = OBNERIO.DALOleDbServer;
 /// <summary>
 ///ClassifyList 的摘要说明
 /// </summary>

@@ -10,8 +10,8 @@ using OBNERIO.Common;
 
 using OBNERIO.Bll;
 using OBNERIO.Model;
-using OBNERIO.DALOleDbServer.DBFilters;
-using OBNERIO.DALOleDbServer.TypesObj;
+using OBNERIO.DALOleDbServer;
+using static OBNERIO.DALOleDbServer.TypesObj;
 
 /// <summary>
 /// 货物类型管理
