@@ -8,6 +8,7 @@ port=$2
 fport=${3:-$((port + 1000))}
 tmp=$(mktemp -d /tmp/backend-serve.XXXXXX)
 mkdir -p "$tmp/logs"
+chmod 755 "$tmp"  # nginx workers (nobody) write request bodies and large responses under it
 cat > "$tmp/nginx.conf" <<CONF
 daemon off;
 pid $tmp/nginx.pid;
