@@ -17,7 +17,7 @@
         <asp:ListItem Value="4" Text="产品管理" />
     </asp:CheckBoxList>
     <table border="1" cellspacing="0" cellpadding="3">
-        <tr><th>选择</th><th>姓名</th><th>账号</th><th>权限</th><th>启用</th><th>最后登录</th><th>操作</th></tr>
+        <tr><th>选择</th><th>姓名</th><th>账号</th><th>权限</th><th>启用</th><th>添加时间</th><th>操作</th></tr>
         <asp:Repeater ID="RepList" runat="server">
             <ItemTemplate>
         <tr>
@@ -26,7 +26,7 @@
             <td><%# Eval("AdminName") %></td>
             <td><%# Eval("fPower") %></td>
             <td><%# Convert.ToBoolean(Eval("Working")) ? "是" : "否" %></td>
-            <td><%# Eval("LastLoginTime") %></td>
+            <td><%# Eval("AddTime") %></td>
             <td><%# Eval("MyOperation") %></td>
         </tr>
             </ItemTemplate>
