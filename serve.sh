@@ -7,6 +7,8 @@ site=$(cd "$1" && pwd)
 port=$2
 fport=${3:-$((port + 1000))}
 tmp=$(mktemp -d /tmp/backend-serve.XXXXXX)
+# nginx workers run as nobody: they must reach the temp paths (uploads larger than the body buffer go there)
+chmod 755 "$tmp"
 mkdir -p "$tmp/logs"
 cat > "$tmp/nginx.conf" <<CONF
 daemon off;
