@@ -7,9 +7,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using OBNERIO.Common;
-using OBNERIO.Common.DialogClass;
+using static OBNERIO.Common.DialogClass;
 using OBNERIO.DALOleDbServer;
-using OBNERIO.DALOleDbServer.FlashObj;
+using static OBNERIO.DALOleDbServer.FlashObj;
 using OBNERIO.Model;
 using OBNERIO.Bll;
 

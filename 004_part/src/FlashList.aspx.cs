@@ -12,8 +12,8 @@ using OBNERIO.Common;
 
 using OBNERIO.Bll;
 using OBNERIO.Model;
-using OBNERIO.DALOleDbServer.DBFilters;
-using OBNERIO.DALOleDbServer.FlashObj;
+using OBNERIO.DALOleDbServer;
+using static OBNERIO.DALOleDbServer.FlashObj;
 
 /// <summary>
 /// 首页图片管理
