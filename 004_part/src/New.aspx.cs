@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using OBNERIO.Bll;
 using OBNERIO.Common;
-using OBNERIO.Common.DialogClass;
+using static OBNERIO.Common.DialogClass;
 /// <summary>
 /// 后台编辑、新增 新闻
 /// </summary>
