@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using OBNERIO.Bll;
 using OBNERIO.Common;
-using OBNERIO.Common.DialogClass;
+using static OBNERIO.Common.DialogClass;
 /// <summary>
 /// 产品信息
 /// </summary>
@@ -141,7 +141,7 @@ public partial class Admins_ProductList : System.Web.UI.Page
             fileter.model.ProductNo = VSProductNo;
             fileter.model.ProductNameCN = VSProductName;
             fileter.OrderByField = new string[] { "Id" };
-            fileter.OrderBySort = EnumClass.OrderByEnum.Desc.ToString();
+            fileter.OrderBySort = EnumClass.OrderByEnum.DESC.ToString();
 
             OBNERIO.DALOleDbServer.DBFilters.IFilter = fileter;
             DataTable myTable = bll.GetList(ProductsBll.SQL_VIEW_QUERY);
