@@ -10,7 +10,6 @@ tmp=$(mktemp -d /tmp/backend-serve.XXXXXX)
 # nginx workers run as nobody: they must reach the temp paths (uploads larger than the body buffer go there)
 chmod 755 "$tmp"
 mkdir -p "$tmp/logs"
-chmod 755 "$tmp"  # nginx workers (nobody) write request bodies and large responses under it
 cat > "$tmp/nginx.conf" <<CONF
 daemon off;
 pid $tmp/nginx.pid;
