@@ -351,8 +351,7 @@ namespace BackEnd.Tests
         private string Upload(string path, string page, IDictionary<string, string> values, string fileName, string contentType, byte[] bytes)
         {
             MultipartFormDataContent form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\""))
-                form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+            foreach (KeyValuePair<string, string> h in SiteClient.HiddenFields(page)) form.Add(new StringContent(h.Value), h.Key);
             foreach (KeyValuePair<string, string> v in values) form.Add(new StringContent(v.Value), v.Key);
             form.Add(new StringContent("上传"), "UCFileUpload1$btn_Upload");
             ByteArrayContent file = new ByteArrayContent(bytes);

@@ -99,10 +99,19 @@ namespace BackEnd.Tests
         /// <summary>Posts the form of the page last read from path, with its hidden fields and these values.</summary>
         public string Post(string path, string page, IDictionary<string, string> values)
         {
-            Dictionary<string, string> form = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            Dictionary<string, string> form = HiddenFields(page);
             foreach (KeyValuePair<string, string> v in values) form[v.Key] = v.Value;
             return Read(http.PostAsync(site.BaseUrl + path, new FormUrlEncodedContent(form)).Result);
+        }
+
+        /// <summary>The page's hidden inputs, as a browser posts them back.</summary>
+        public static Dictionary<string, string> HiddenFields(string page)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
+                fields[Regex.Match(input.Value, "name=\"([^\"]+)\"").Groups[1].Value] =
+                    WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            return fields;
         }
 
         public string Post(string path, IDictionary<string, string> values)
