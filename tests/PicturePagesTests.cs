@@ -125,7 +125,7 @@ namespace BackEnd.Tests
         {
             AddNews("新闻编辑前", "测类甲", "测源甲");
             string path = "Admins/New.aspx?act=edit&id=" + IdOf(browser.Get("Admins/NewList.aspx"), "新闻编辑前");
-            Assert.Contains("保存成功！", browser.Post(path, browser.Get(path), new Dictionary<string, string>
+            Assert.Contains("保存成功！", browser.Post(path, new Dictionary<string, string>
             {
                 { "txtNewsNameCN", "新闻编辑后" }, { "txtNewsNameUS", "Edited" }, { "ddlNewsType$ddlType", TypeId("测类乙") },
                 { "ddlSource$ddlType", TypeId("测源乙") }, { "txtClickNumber", "5" }, { "txtContentCN", "改后内容" }, { "txtContentUS", "new" }, { "btn_Save", "保存" }
@@ -143,7 +143,7 @@ namespace BackEnd.Tests
             AddNews("新闻筛选一", "测类甲", "测源甲");
             AddNews("新闻筛选二 B6", "测类乙", "测源乙");
             // 搜索转向的地址带原样的中文，本测试客户端按 Latin-1 读它，故搜索词用 ASCII
-            string found = browser.Post("Admins/NewList.aspx", browser.Get("Admins/NewList.aspx"), new Dictionary<string, string>
+            string found = browser.Post("Admins/NewList.aspx", new Dictionary<string, string>
                 { { "ddlNewsType$ddlType", TypeId("测类乙") }, { "ddlSource$ddlType", TypeId("测源乙") }, { "txtfTitle", "B6" }, { "btn_Search", "搜索" } });
             Assert.Contains("新闻筛选二", found);
             Assert.DoesNotContain("新闻筛选一", found);
@@ -187,7 +187,7 @@ namespace BackEnd.Tests
         {
             AddProduct("PT6-EDIT", "产品编辑前", "PT6B");
             string path = "Admins/Product.aspx?act=edit&id=" + IdOf(browser.Get("Admins/ProductList.aspx"), "产品编辑前");
-            Assert.Contains("修改成功！", browser.Post(path, browser.Get(path), new Dictionary<string, string>
+            Assert.Contains("修改成功！", browser.Post(path, new Dictionary<string, string>
             {
                 { "txtProductNo", "PT6-EDIT" }, { "txtProductNameCN", "产品编辑后" }, { "txtProductNameUS", "Edited" },
                 { "UCClassify1$DropDownList1", "PT6A" }, { "txtPriceCN", "99元" }, { "btn_Save", "保存" }
@@ -203,7 +203,7 @@ namespace BackEnd.Tests
         {
             AddProduct("PT6-F1", "产品筛选一", "PT6A");
             AddProduct("PT6-F2", "产品筛选二 B6", "PT6B");
-            string found = browser.Post("Admins/ProductList.aspx", browser.Get("Admins/ProductList.aspx"), new Dictionary<string, string>
+            string found = browser.Post("Admins/ProductList.aspx", new Dictionary<string, string>
                 { { "UCClassify1$DropDownList1", "PT6B" }, { "txtProductNo", "" }, { "txtProductNameCN", "B6" }, { "btn_Search", "搜索" } });
             Assert.Contains("产品筛选二", found);
             Assert.DoesNotContain("产品筛选一", found);
@@ -252,7 +252,7 @@ namespace BackEnd.Tests
         public void Banner_WithoutPicture_IsRefused()
         {
             string path = "Admins/FlashAEdit.aspx?act=add";
-            Assert.Contains("请选择要上传的图片！", browser.Post(path, browser.Get(path), new Dictionary<string, string>
+            Assert.Contains("请选择要上传的图片！", browser.Post(path, new Dictionary<string, string>
                 { { "txtDescriptionCN", "横幅无图" }, { "btn_Save", "保存" } }));
             Assert.DoesNotContain("横幅无图", browser.Get("Admins/FlashList.aspx"));
         }
@@ -261,9 +261,9 @@ namespace BackEnd.Tests
         public void News_WithoutTypeOrSource_IsRefused()
         {
             string path = "Admins/New.aspx?act=add";
-            Assert.Contains("请选择新闻类型！", browser.Post(path, browser.Get(path), new Dictionary<string, string>
+            Assert.Contains("请选择新闻类型！", browser.Post(path, new Dictionary<string, string>
                 { { "txtNewsNameCN", "新闻缺项" }, { "ddlSource$ddlType", TypeId("测源甲") }, { "btn_Save", "保存" } }));
-            Assert.Contains("请选择新闻来源！", browser.Post(path, browser.Get(path), new Dictionary<string, string>
+            Assert.Contains("请选择新闻来源！", browser.Post(path, new Dictionary<string, string>
                 { { "txtNewsNameCN", "新闻缺项" }, { "ddlNewsType$ddlType", TypeId("测类甲") }, { "btn_Save", "保存" } }));
             Assert.DoesNotContain("新闻缺项", browser.Get("Admins/NewList.aspx"));
         }
@@ -279,7 +279,7 @@ namespace BackEnd.Tests
                 Dictionary<string, string> fields = new Dictionary<string, string> { { "txtProductNo", "PT6-ERR" }, { "txtProductNameCN", "产品缺项" },
                     { "txtProductNameUS", "Missing" }, { "UCClassify1$DropDownList1", "PT6A" }, { "btn_Save", "保存" } };
                 fields[c[0]] = "";
-                Assert.Contains(c[1], browser.Post(path, browser.Get(path), fields));
+                Assert.Contains(c[1], browser.Post(path, fields));
             }
             Assert.DoesNotContain("产品缺项", browser.Get("Admins/ProductList.aspx"));
         }
