@@ -27,6 +27,8 @@ http {
         listen 127.0.0.1:$port;
         root $site;
         index Default.aspx;
+        # as ASP.NET's host does: the database and the assemblies are never served
+        location ~* ^/(App_Data|bin)/ { return 404; }
         location / {
             fastcgi_pass 127.0.0.1:$fport;
             include /etc/nginx/fastcgi_params;

@@ -303,7 +303,7 @@ namespace BackEnd.Tests
             {
                 { "txtNewsNameCN", title }, { "txtNewsNameUS", "News" }, { "ddlNewsType$ddlType", TypeId(type) }, { "ddlSource$ddlType", TypeId(source) },
                 { "txtClickNumber", "" }, { "txtContentCN", "内容" + title }, { "txtContentUS", "English" }
-            }, "news.jpg", "image/pjpeg", Jpg, "保存成功！");
+            }, "news.jpg", "image/jpeg", Jpg, "保存成功！");
         }
 
         /// <summary>添加一个产品（上传 BMP 后保存），返回大图与缩略图地址</summary>

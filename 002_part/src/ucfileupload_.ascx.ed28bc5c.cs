@@ -148,7 +148,7 @@ public class Controls_UCFileUpload : System.Web.UI.UserControl
             {
                 string filetype = FileUpload1.PostedFile.ContentType;//获取上传文件类型
                 string fileExt = Path.GetExtension(FileUpload1.PostedFile.FileName).TrimStart('.').ToLowerInvariant();//上传文件后缀名
-                if ((filetype == "image/bmp" || filetype == "image/gif" || filetype == "image/pjpeg")
+                if ((filetype == "image/bmp" || filetype == "image/gif" || filetype == "image/jpeg" || filetype == "image/pjpeg")
                     && (fileExt == "bmp" || fileExt == "gif" || fileExt == "jpg" || fileExt == "jpeg"))
                 {
                     //如果不存在上传路径的话
