@@ -19,10 +19,9 @@ public partial class _Default : System.Web.UI.Page
 {
 
     /// <summary>
-    /// Static, so the value is shared by every request and user of the process; each first-load
-    /// request overwrites it.
+    /// 最新新闻列表（每个请求各自一份）
     /// </summary>
-    public static string NewsListStr = string.Empty;
+    public string NewsListStr = string.Empty;
 
     #region Event
     protected void Page_Load(object sender, EventArgs e)
@@ -77,8 +76,7 @@ public partial class _Default : System.Web.UI.Page
         if (!IsPostBack) {
             ((MyMasterPage)Master).SetHead(ResourceManager.GetString("Common_Menu_HomePage"));
             ((MyMasterPage)Master).Stype = MyMasterPage.ShowType.Default;
-            // Built only on the first request, so a postback shows whatever the static field holds
-            // at that time.
+            // Built only on the first request; a postback shows no list.
             NewsListStr = BindNewsList();
         }
     }
