@@ -57,9 +57,13 @@ public static class UserLanguage
         }
     }
     /// <summary>
-    /// A static field shared by all requests and users, so the last call to GetInt wins.
+    /// 当前请求的语言（GetInt 设置，存于本次请求）
     /// </summary>
-    public static string CurrentLang = string.Empty;
+    public static string CurrentLang
+    {
+        get { return (HttpContext.Current.Items["CurrentLang"] as string) ?? string.Empty; }
+        set { HttpContext.Current.Items["CurrentLang"] = value; }
+    }
 
 
 
