@@ -142,7 +142,7 @@ public class Controls_UCFileUpload : System.Web.UI.UserControl
         try
         {
             string path = "uploadfiles";
-            string FileName = DateTime.Now.ToString("yyyyMMddhhmmss");
+            string FileName = DateTime.Now.ToString("yyyyMMddHHmmss");
             string MaxPicUrl = ""; string MinPicUrl = "";
             if (FileUpload1.HasFile)
             {
@@ -174,7 +174,10 @@ public class Controls_UCFileUpload : System.Web.UI.UserControl
 
                         #region 更新图片地址
                         this.MaxPicUrl = UpdatePicPath(MaxPicUrl, this.MaxPicUrl);
-                        this.MinPicUrl = UpdatePicPath(MinPicUrl, this.MinPicUrl);
+                        if (Type == UploadType.UploadMaxAndMinPic)
+                        {
+                            this.MinPicUrl = UpdatePicPath(MinPicUrl, this.MinPicUrl);
+                        }
                         #endregion
 
                         sbErr.Append("<span style=\"Color:red;\">上传成功！</span>");

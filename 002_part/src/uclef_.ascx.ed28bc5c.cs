@@ -73,9 +73,9 @@ public class Controls_UCLeft : System.Web.UI.UserControl
         }
     }
 
-    public static string ClassListStr = string.Empty;
+    public string ClassListStr = string.Empty;
 
-    public static string NewsTypeListStr = string.Empty;
+    public string NewsTypeListStr = string.Empty;
 
     public ShowType Stype { get; set; }
 

@@ -123,7 +123,7 @@ public class Controls_UCType : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LogClass.Add(LogClass.LogType.EVENT, ex.ToString(), NewsBll.SQL_UPDATE);
+            LogClass.Add(LogClass.LogType.EVENT, ex.ToString(), TypesBll.SQL_QUERY);
         }
     }
 
