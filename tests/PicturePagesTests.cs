@@ -108,8 +108,11 @@ namespace BackEnd.Tests
         {
             string[] pictures = AddNews("新闻新增", "测类甲", "测源甲");
             Assert.Matches(@"^uploadfiles/\d{14}\.jpg$", pictures[0]);
-            Assert.Equal(Path.ChangeExtension(pictures[0], ".jpeg"), pictures[1]);
+            Assert.Equal(pictures[0].Replace(".jpg", "_min.jpeg"), pictures[1]);
             Assert.True(File.Exists(SiteFile(pictures[0])) && File.Exists(SiteFile(pictures[1])));
+            // .jpeg 图：缩略图不覆盖原图
+            string[] jpeg = AddNews("新闻新增JPEG", "测类甲", "测源甲", "news.jpeg");
+            Assert.Equal(jpeg[0].Replace(".jpeg", "_min.jpeg"), jpeg[1]);
             string list = browser.Get("Admins/NewList.aspx");
             Assert.Matches("新闻新增</a></td>\\s*<td>测源甲</td>", list);
 
@@ -297,13 +300,13 @@ namespace BackEnd.Tests
         }
 
         /// <summary>添加一条新闻（上传 JPG 后保存），返回大图与缩略图地址</summary>
-        private string[] AddNews(string title, string type, string source)
+        private string[] AddNews(string title, string type, string source, string fileName = "news.jpg")
         {
             return Add("Admins/New.aspx?act=add", new Dictionary<string, string>
             {
                 { "txtNewsNameCN", title }, { "txtNewsNameUS", "News" }, { "ddlNewsType$ddlType", TypeId(type) }, { "ddlSource$ddlType", TypeId(source) },
                 { "txtClickNumber", "" }, { "txtContentCN", "内容" + title }, { "txtContentUS", "English" }
-            }, "news.jpg", "image/jpeg", Jpg, "保存成功！");
+            }, fileName, "image/jpeg", Jpg, "保存成功！");
         }
 
         /// <summary>添加一个产品（上传 BMP 后保存），返回大图与缩略图地址</summary>

@@ -160,8 +160,8 @@ public class Controls_UCFileUpload : System.Web.UI.UserControl
                         #region 生成相关图片路径
                         MaxPicUrl = path + "/" + FileName + "." + ex;//最大图
                         string MaxPath = Server.MapPath("..\\" + path + "\\" + FileName + "." + ex);
-                        MinPicUrl = path + "/" + FileName + "." + "jpeg";//最小图
-                        string MinPath = Server.MapPath("..\\" + path + "\\" + FileName + "." + "jpeg");
+                        MinPicUrl = path + "/" + FileName + "_min." + "jpeg";//最小图（与 .jpeg 最大图不同名）
+                        string MinPath = Server.MapPath("..\\" + path + "\\" + FileName + "_min." + "jpeg");
                         #endregion
                         //保存最大图　　　　　
                         FileUpload1.SaveAs(MaxPath);
