@@ -196,8 +196,9 @@ namespace OBNERIO.Common
                         if (dr[pInfo.Name] != DBNull.Value)
                         {
                             // Every value is converted through its trimmed string form, so dates
-                            // and decimals are parsed back under the current culture.
-                            pInfo.SetValue(obj, Convert.ChangeType(dr[pInfo.Name].ToString().Trim(), type), null);
+                            // and decimals are parsed back under the current culture. A nullable
+                            // property takes its underlying type.
+                            pInfo.SetValue(obj, Convert.ChangeType(dr[pInfo.Name].ToString().Trim(), Nullable.GetUnderlyingType(type) ?? type), null);
                             break;
                         }
                         else
@@ -239,7 +240,7 @@ namespace OBNERIO.Common
                         // unchanged.
                         if (rd.GetValue(i) != DBNull.Value)
                         {
-                            pInfo.SetValue(obj, Convert.ChangeType(rd.GetValue(i).ToString().Trim(), type), null);
+                            pInfo.SetValue(obj, Convert.ChangeType(rd.GetValue(i).ToString().Trim(), Nullable.GetUnderlyingType(type) ?? type), null);
                             break;
                         }
 
