@@ -1,12 +1,13 @@
 using System;
 using System.Data;
+using System.IO;
 using OBNERIO.Common;
 using Xunit;
 
 namespace BackEnd.Tests
 {
     /// <summary>
-    /// OBNERIO.Common as the DAL and ResourceManager call it: filling a model from a row.
+    /// OBNERIO.Common as the DAL and ResourceManager call it: filling a model from a row, reading a text from an XML file.
     /// </summary>
     public class CommonTests
     {
@@ -34,6 +35,19 @@ namespace BackEnd.Tests
                 FillModel.FillModels(fromReader, reader);
             }
             Assert.Equal(new object[] { 3, when, 3, when }, new object[] { fromRow.Count, fromRow.When, fromReader.Count, fromReader.When });
+        }
+
+        [Fact]
+        public void GetConfigValue_EmptyElementGivesEmptyString()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<sitemessage><Name>A &amp; B</Name><Empty></Empty></sitemessage>");
+            try
+            {
+                Assert.Equal("A & B", XmlClass.GetConfigValue("Name", path));
+                Assert.Equal("", XmlClass.GetConfigValue("Empty", path));
+            }
+            finally { File.Delete(path); }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace OBNERIO.Common
             doc.XmlResolver = null;
             doc.Load(XmlPath);
             XmlNode root = doc.SelectSingleNode("/sitemessage/" + Target);
-            return root.FirstChild.InnerText;
+            return root.InnerText;
         }
 
         public static void SetConfigValue(string strTarget, string strValue)
@@ -39,7 +39,7 @@ namespace OBNERIO.Common
             doc.Load(FilePath);
             XmlElement root = doc.DocumentElement;
             XmlNodeList nodes = root.GetElementsByTagName(strTarget);
-            nodes[0].InnerXml = strValue;
+            nodes[0].InnerText = strValue;
             doc.Save(FilePath);
         }
 
