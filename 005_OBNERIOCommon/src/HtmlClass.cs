@@ -11,49 +11,53 @@ namespace OBNERIO.Common
     public class HtmlClass : System.Web.UI.Page
     {
         /// <summary>
-        /// These settings are static, so they are shared by every page and request in the
-        /// application, not held per page.
+        /// 每个页面实例各自的设置
         /// </summary>
-        private static string _FolderUrl = "Html";
-        private static string _HtmlName = string.Empty;
-        private static string _Suffix = "html";
-        private static bool _CreateHtml = false;
+        private string _FolderUrl = "Html";
+        private string _HtmlName = string.Empty;
+        private string _Suffix = "html";
+        private bool _CreateHtml = false;
 
         /// <summary>
         /// 生成的文件夹的地址
         /// </summary>
-        public static string FolderUrl
+        public string FolderUrl
         {
-            get { return HtmlClass._FolderUrl; }
-            set { HtmlClass._FolderUrl = value; }
+            get { return this._FolderUrl; }
+            set { this._FolderUrl = value; }
         }
         /// <summary>
         /// 需要生成的文件名称(不加后缀)
         /// </summary>
-        public static string HtmlName
+        public string HtmlName
         {
-            get { return HtmlClass._HtmlName; }
-            set { HtmlClass._HtmlName = value; }
+            get { return this._HtmlName; }
+            set { this._HtmlName = value; }
         }
         /// <summary>
         /// 文件后缀名(默认为html)
         /// </summary>
-        public static string Suffix
+        public string Suffix
         {
-            get { return HtmlClass._Suffix; }
-            set { HtmlClass._Suffix = value; }
+            get { return this._Suffix; }
+            set { this._Suffix = value; }
         }
         /// <summary>
         /// 是否需要生成html
         /// </summary>
-        public static bool CreateHtml
+        public bool CreateHtml
         {
-            get { return HtmlClass._CreateHtml; }
-            set { HtmlClass._CreateHtml = value; }
+            get { return this._CreateHtml; }
+            set { this._CreateHtml = value; }
         }
 
         protected override void Render(HtmlTextWriter writer)
         {
+            if (!CreateHtml)
+            {
+                base.Render(writer);
+                return;
+            }
             try
             {
                 string FileUrl = string.Empty;
@@ -83,7 +87,7 @@ namespace OBNERIO.Common
                 Response.Write(strWriter.ToString());
                 Response.Redirect(FileUrl);
             }
-            catch
+            catch (System.Threading.ThreadAbortException)//Redirect 结束请求
             {
             }
         }
