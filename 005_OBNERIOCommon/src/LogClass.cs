@@ -10,6 +10,8 @@ namespace OBNERIO.Common
 
     public static class LogClass
     {
+        private static readonly object m_LogLock = new object();
+
         public enum LogType
         {
             Info,
@@ -46,9 +48,13 @@ namespace OBNERIO.Common
             strLog.Append("\r\n\r\n");
 
             // This appends UTF-16 text.
-            StreamWriter sw = new StreamWriter(m_LogFile, true, Encoding.Unicode);
-            sw.Write(strLog);
-            sw.Close();
+            lock (m_LogLock)//同一时间只让一个请求写日志
+            {
+                using (StreamWriter sw = new StreamWriter(m_LogFile, true, Encoding.Unicode))
+                {
+                    sw.Write(strLog);
+                }
+            }
         }
 
         private static void CheckLogFolder()
