@@ -33,6 +33,10 @@ namespace OBNERIO.Common
                             {
                                 currentindex = pds.PageCount;
                             }
+                            if (currentindex < 1)
+                            {
+                                currentindex = 1;
+                            }
                         }
                         else
                         {
@@ -101,6 +105,10 @@ namespace OBNERIO.Common
                             if (currentindex > pds.PageCount)
                             {
                                 currentindex = pds.PageCount;
+                            }
+                            if (currentindex < 1)
+                            {
+                                currentindex = 1;
                             }
                         }
                         else
