@@ -40,6 +40,7 @@ namespace BackEnd.Tests
                     if (new SiteClient(this).Get("Admins/Login.aspx").Contains("txtfAccount")) return;
                 }
                 catch (HttpRequestException) { }
+                catch (AggregateException) { } // .Result wraps a refused connection while nginx starts
                 Thread.Sleep(1000);
             }
             throw new InvalidOperationException("The site did not start.");
