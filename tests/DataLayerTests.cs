@@ -27,11 +27,13 @@ namespace BackEnd.Tests
 
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Update(new JobsModel { Numbers = "5" }, "UPDATE Jobs SET Numbers = @Numbers"));
+            Assert.Single(dal.GetList("SELECT * FROM Jobs").Rows);  // the spent filter is gone
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal("5", dal.GetInfo("SELECT * FROM Jobs").Numbers);
 
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Del("DELETE FROM Jobs"));
+            Assert.Empty(dal.GetList("SELECT * FROM Jobs").Rows);
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Null(dal.GetInfo("SELECT * FROM Jobs"));
         }
@@ -70,6 +72,11 @@ namespace BackEnd.Tests
             Assert.Equal(1, dal.Update(new MemGroupModel { Explain = "默认组" }, "UPDATE MemGroup SET Explain = @Explain"));
             DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
             Assert.Equal("默认组", dal.GetInfo("SELECT * FROM MemGroup").Explain);
+
+            // no filter: the statement's own WHERE
+            Assert.Equal(1, dal.Update(new MemGroupModel { Explain = "新默认组", GroupID = "G01" }, "UPDATE MemGroup SET Explain = @Explain WHERE GroupID = @GroupID"));
+            DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
+            Assert.Equal("新默认组", dal.GetInfo("SELECT * FROM MemGroup").Explain);
 
             DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
             Assert.Equal(1, dal.Del("DELETE FROM MemGroup"));

@@ -39,10 +39,10 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>影响记录数</returns>
         public int Del(string sql)
         {
-            // With no filter set, the statement runs as given and with no parameters. This method
-            // does not clear DBFilters.IFilter afterwards.
+            // With no filter set, the statement runs as given and with no parameters.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -56,11 +56,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string sqlstr = string.Empty;
             sqlstr = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
-            // This reads DBFilters.IFilter.GetParamenters() without a null check, so an update
-            // needs a filter to be set. The model parameters come first and the filter parameters
-            // after them. OLE DB binds by position, so this order must match the order of the
-            // placeholders in the statement.
-            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The model parameters come first and the filter parameters after them. OLE DB binds
+            // by position, so this order must match the order of the placeholders in the statement.
+            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion

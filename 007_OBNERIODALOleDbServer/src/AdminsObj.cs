@@ -30,6 +30,7 @@ namespace OBNERIO.DALOleDbServer
             // set, the statement runs unchanged and without parameters.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -39,7 +40,8 @@ namespace OBNERIO.DALOleDbServer
             newsql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             // Model parameters go first and filter parameters after. OLE DB binds by position, so
             // SET placeholders must come before the WHERE placeholders the filter appends.
-            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, newsql, oleDbParameters);
         }
 

@@ -10,8 +10,7 @@ namespace OBNERIO.DALOleDbServer
 
 	/// <summary>
 	/// Data access for categories. It uses the same shared-filter rules as the jobs class,
-	/// including the need for a filter in Update and the order in which GetFilter and
-	/// GetParamenters are called.
+	/// including the order in which GetFilter and GetParamenters are called.
 	/// </summary>
 	public class ClassifyObj : DbBase, OBNERIO.DALFactory.IClassify
 	{
@@ -31,6 +30,7 @@ namespace OBNERIO.DALOleDbServer
         {
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
 	        return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);  
         }
         
@@ -41,9 +41,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string reSql = string.Empty;
             reSql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            // IFilter must not be null. The SET parameters come first and the WHERE parameters
-            // follow, in the same order as the placeholders.
-            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The SET parameters come first and the WHERE parameters follow, in the same order as
+            // the placeholders.
+            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, reSql, parameters);
         }
 

@@ -27,6 +27,7 @@ namespace OBNERIO.DALOleDbServer
         {
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] paramenters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paramenters);
         }
 
@@ -37,7 +38,8 @@ namespace OBNERIO.DALOleDbServer
             // Model values come first, then the filter's values, matching the SET-then-WHERE order
             // of placeholders for positional binding.
             OleDbParameter[] paramenters = OleDbHelper.AppendParam(GetModelParameters(model, sql),
-                DBFilters.IFilter.GetParamenters());
+                DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, strSql, paramenters);
         }
 

@@ -28,10 +28,9 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int Del(string sql)
         {
-            // Del does not clear DBFilters.IFilter, so a filter set before a delete remains set
-            // for the next call on any object that reads it.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
 	        return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);  
         }
         
@@ -42,10 +41,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string reSql = string.Empty;
             reSql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            // IFilter is dereferenced without a null check, so Update needs a filter to be set.
             // The model parameters come first and the filter parameters follow, matching the SET
             // part and then the WHERE conditions.
-            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, reSql, parameters);
         }
 

@@ -42,6 +42,7 @@ namespace OBNERIO.DALOleDbServer
             // model.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, parms);
         }
         
@@ -57,7 +58,8 @@ namespace OBNERIO.DALOleDbServer
             // matching their order in the text under positional OLE DB binding.
             string sqlFilter = string.Empty;
             sqlFilter = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            OleDbParameter[] parms = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parms = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sqlFilter, parms);
         }
 

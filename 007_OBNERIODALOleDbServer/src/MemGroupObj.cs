@@ -42,6 +42,7 @@ namespace OBNERIO.DALOleDbServer
             // after GetFilter, because GetParamenters sets the filter's model to null.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, parms);
         }
         
@@ -57,7 +58,8 @@ namespace OBNERIO.DALOleDbServer
             // by the WHERE the filter appends. OLE DB binds parameters by position, not by name.
             string sqlFilter = string.Empty;
             sqlFilter = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            OleDbParameter[] parms = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parms = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sqlFilter, parms);
         }
 

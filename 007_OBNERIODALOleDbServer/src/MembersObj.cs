@@ -33,6 +33,7 @@ namespace OBNERIO.DALOleDbServer
             // same filter instance in the same field order.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);
         }
 
@@ -45,7 +46,8 @@ namespace OBNERIO.DALOleDbServer
             _sql = DBFilters.IFilter == null ? sql: DBFilters.IFilter.GetFilter(sql);
             // Parameters for the model's SET values come first, then the filter's WHERE values.
             // This matches their order in the statement, because OLE DB binds by position.
-            OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), (DBFilters.IFilter == null) ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, _sql, parameters);
         }
 

@@ -33,6 +33,7 @@ namespace OBNERIO.DALOleDbServer
             // Without a filter, the delete runs with no parameters, so its SQL must have no
             // placeholders.
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -46,7 +47,8 @@ namespace OBNERIO.DALOleDbServer
 			// The model's SET parameters come before the filter's WHERE parameters. OLE DB binds
 			// parameters by position, so this order must follow the order of the placeholders in
 			// the SQL.
-			OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+			OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+			DBFilters.IFilter = null;
 			
 			return DbHelper.ExecuteNonQuery(CommandType.Text,strSql,parameters);
         }

@@ -24,6 +24,7 @@ namespace OBNERIO.DALOleDbServer
         {
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -33,7 +34,8 @@ namespace OBNERIO.DALOleDbServer
             newsql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             // Update parameters come first, then filter parameters, matching the SET-then-WHERE
             // position order.
-            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, newsql, oleDbParameters);
         }
 

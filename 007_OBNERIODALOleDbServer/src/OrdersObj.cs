@@ -11,8 +11,7 @@ namespace OBNERIO.DALOleDbServer
 {
     /// <summary>
     /// Data access for the orders table. It uses the same shared DBFilters.IFilter protocol as the
-    /// abouts class. Read calls clear the filter after use. Del does not clear it, and Update
-    /// requires it to be set.
+    /// abouts class. Every call clears the filter after use.
     /// </summary>
     public class OrdersObj:DbBase, IOrders
     {
@@ -37,10 +36,10 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>影响记录数</returns>
         public int Del(string sql)
         {
-            // With no filter set, the statement runs unchanged and without parameters. The filter
-            // stays set after this call.
+            // With no filter set, the statement runs unchanged and without parameters.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -54,10 +53,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string sqlstr = string.Empty;
             sqlstr = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
-            // Calling GetParamenters here throws if no filter is set. The model parameters are
-            // placed before the filter parameters. Positional OLE DB binding needs the SET
-            // placeholders to come before the WHERE placeholders in the statement.
-            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The model parameters are placed before the filter parameters. Positional OLE DB
+            // binding needs the SET placeholders to come before the WHERE placeholders.
+            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion

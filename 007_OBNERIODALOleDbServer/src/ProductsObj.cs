@@ -42,6 +42,7 @@ namespace OBNERIO.DALOleDbServer
 			sql = DBFilters.IFilter==null?sql:DBFilters.IFilter.GetFilter(sql);
 			// A null array means no parameters are bound when no filter is set.
 			OleDbParameter[] paramenters = DBFilters.IFilter==null?null:DBFilters.IFilter.GetParamenters();
+			DBFilters.IFilter = null;
 			return DbHelper.ExecuteNonQuery(CommandType.Text, sql,paramenters);
 		}
 
@@ -60,7 +61,8 @@ namespace OBNERIO.DALOleDbServer
 			// OLE DB binds parameters by position, so the model's SET values come first and the
 			// filter's WHERE values follow, in the order their placeholders appear in the
 			// statement.
-			OleDbParameter[] param = OleDbHelper.AppendParam(GetModelParameters(model,sql),DBFilters.IFilter.GetParamenters());
+			OleDbParameter[] param = OleDbHelper.AppendParam(GetModelParameters(model,sql),DBFilters.IFilter==null?new OleDbParameter[0]:DBFilters.IFilter.GetParamenters());
+			DBFilters.IFilter = null;
 			return DbHelper.ExecuteNonQuery(CommandType.Text, mysql,param);
 		}
 

@@ -32,6 +32,7 @@ namespace OBNERIO.DALOleDbServer
             // are bound.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] paramenters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paramenters);
         }
 
@@ -46,7 +47,8 @@ namespace OBNERIO.DALOleDbServer
             // GetFilter must run before GetParamenters, because GetParamenters clears the filter's
             // model.
             strSql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            OleDbParameter[] paramenters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] paramenters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, strSql, paramenters);
         }
 

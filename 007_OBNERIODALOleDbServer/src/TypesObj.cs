@@ -27,10 +27,9 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>受影响行数</returns>
         public int Del(string sql)
         {
-            // Del never clears DBFilters.IFilter, so the same filter also applies to the next call
-            // that reads it.
             sql = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);
         }
 
@@ -47,6 +46,7 @@ namespace OBNERIO.DALOleDbServer
             // Model parameters go first, so when the filter names the same parameter the model's
             // value wins and the filter's copy is dropped by AppendParam.
             OleDbParameter[] mParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
 
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, mSql, mParameters);
         }
