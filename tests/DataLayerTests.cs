@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using OBNERIO.DALFactory;
 using OBNERIO.DALOleDbServer;
 using OBNERIO.Model;
@@ -185,6 +186,16 @@ namespace BackEnd.Tests
             DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "Id; DELETE FROM Abouts", OrderBySort = "DESC" };
             Assert.Equal(2, dal.GetList("SELECT * FROM Abouts").Rows.Count);
             Assert.Equal(2, dal.GetCount("SELECT COUNT(*) FROM Abouts WHERE AboutNameCN LIKE '筛选%'"));
+
+            // categories: part of the class list with an English name; the tree order with a field order
+            IClassify classes = DataAccess.CreateClassify();
+            string insert = "INSERT INTO Classify (ClassId, ClassList, ClassNameUS) VALUES (@ClassId, @ClassList, @ClassNameUS)";
+            classes.Add(new ClassifyModel { ClassId = "F15A", ClassList = "F15A", ClassNameUS = "Alpha" }, insert);
+            classes.Add(new ClassifyModel { ClassId = "F15B", ClassList = "F15A,F15B", ClassNameUS = "Beta" }, insert);
+            DBFilters.IFilter = new ClassifyObj.FileterSql { ClassListLike = "F15A", model = { ClassNameUS = "Beta" } };
+            Assert.Equal("F15B", classes.GetList("SELECT * FROM Classify").Rows.Cast<DataRow>().Single()["ClassId"]);
+            DBFilters.IFilter = new ClassifyObj.FileterSql { ClassListLike = "F15A", OrderByClassListAndClassOrder = "true", OrderByField = "ClassNameUS", OrderBySort = "DESC" };
+            Assert.Equal(new object[] { "F15A", "F15B" }, classes.GetList("SELECT * FROM Classify").Rows.Cast<DataRow>().Select(r => r["ClassId"]));
         }
     }
 }

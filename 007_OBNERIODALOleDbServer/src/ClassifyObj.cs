@@ -228,10 +228,10 @@ namespace OBNERIO.DALOleDbServer
 				 // rows where Working is false.
 				 if (model.Working) { sWhere.Append(string.Format(" AND {0} = @{0}", "Working")); }
                 
-				// Any non-empty value turns on this fixed order. If OrderByField is also set, a
-				// second ORDER BY clause is added after this one.
+				// Any non-empty value turns on this fixed order. If OrderByField is also set, it
+				// follows in the same ORDER BY clause.
 				if(!string.IsNullOrEmpty(OrderByClassListAndClassOrder)){sWhere.Append(" ORDER BY ClassList Asc,OrderSort Asc");}
-				if(!string.IsNullOrEmpty(OrderByField) && IsOrderByValid(OrderByField, OrderBySort)){sWhere.Append(" ORDER BY " + OrderByField +" "+OrderBySort);}
+				if(!string.IsNullOrEmpty(OrderByField) && IsOrderByValid(OrderByField, OrderBySort)){sWhere.Append((string.IsNullOrEmpty(OrderByClassListAndClassOrder) ? " ORDER BY " : ",") + OrderByField +" "+OrderBySort);}
 				
                 return sWhere.ToString();
              }
@@ -245,12 +245,10 @@ namespace OBNERIO.DALOleDbServer
                  ArrayList paramList = new ArrayList();
 
 				 if(!string.IsNullOrEmpty(model.ClassId)) { paramList.Add(OleDbHelper.AddParam("@ClassId", model.ClassId, OleDbType.VarChar, 50)); }
-				 // The order here differs from GetFilter: ClassListLike comes third there and
-				 // fourth here. OLE DB binds by position, so when ClassNameCN and ClassListLike
-				 // are both set with ClassNameUS, the values land on the wrong placeholders.
+				 // The same order as GetFilter, because OLE DB binds by position.
 				 if(!string.IsNullOrEmpty(model.ClassNameCN)) { paramList.Add(OleDbHelper.AddParam("@ClassNameCN", model.ClassNameCN, OleDbType.VarChar, 50)); }
-				 if(!string.IsNullOrEmpty(model.ClassNameUS)) { paramList.Add(OleDbHelper.AddParam("@ClassNameUS", model.ClassNameUS, OleDbType.VarChar, 50)); }
                  if (!string.IsNullOrEmpty(ClassListLike)) { paramList.Add(OleDbHelper.AddParam("@ClassList", ClassListLike, OleDbType.VarChar, 300)); }
+				 if(!string.IsNullOrEmpty(model.ClassNameUS)) { paramList.Add(OleDbHelper.AddParam("@ClassNameUS", model.ClassNameUS, OleDbType.VarChar, 50)); }
 				 if(!string.IsNullOrEmpty(model.Id)) { paramList.Add(OleDbHelper.AddParam("@Id", model.Id, OleDbType.Integer, 0)); }
 				 if(!string.IsNullOrEmpty(model.OrderSort)) { paramList.Add(OleDbHelper.AddParam("@OrderSort", model.OrderSort, OleDbType.Integer, 0)); }
 				 if(model.Working) { paramList.Add(OleDbHelper.AddParam("@Working", model.Working, OleDbType.Boolean, 2)); }
