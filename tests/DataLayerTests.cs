@@ -182,6 +182,13 @@ namespace BackEnd.Tests
             Assert.Equal(new object[] { "筛选简介", 9, "筛选文化", 2 },
                 new[] { after.Rows[0]["AboutNameCN"], after.Rows[0]["OrderSort"], after.Rows[1]["AboutNameCN"], after.Rows[1]["OrderSort"] });
 
+            // another request's call at the same time neither takes nor sees this filter
+            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选文化" } };
+            System.Threading.Thread other = new System.Threading.Thread(() => dal.GetList("SELECT * FROM Abouts"));
+            other.Start();
+            other.Join();
+            Assert.Single(dal.GetList("SELECT * FROM Abouts").Rows);
+
             // an unsafe ORDER BY is dropped, the query still runs
             DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "Id; DELETE FROM Abouts", OrderBySort = "DESC" };
             Assert.Equal(2, dal.GetList("SELECT * FROM Abouts").Rows.Count);

@@ -7,9 +7,10 @@ namespace OBNERIO.DALOleDbServer
     {
         #region 字段
         /// <summary>
-        /// Static, so one filter is shared by every caller in the process until a method consumes
-        /// and clears it.
+        /// One per thread: a request sets the filter and the data call it makes next, on the same
+        /// thread, consumes and clears it, so concurrent requests do not see each other's filter.
         /// </summary>
+        [System.ThreadStatic]
         private static OBNERIO.DALOleDbServer.IFilter _IFilter = null;
         #endregion
 
