@@ -128,7 +128,8 @@ namespace OBNERIO.DALOleDbServer
             // {0} is the page size and {1} is the number of rows to skip. For example, PageIndex 3
             // with PageSize 20 gives {1} = 40. A PageIndex below 1 gives a negative offset.
             sql = string.Format(orgsql, PageSize, PageSize * (PageIndex - 1), filterstr, filterstr);
-            sqlcount = DBFilters.IFilter == null ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter == null ? sqlcount : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             // The same parameter array goes to both the count query and the page query, so their
             // filter placeholders must match.
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
@@ -148,7 +149,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>记录总数</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             object obj = DbHelper.ExecuteScalar(CommandType.Text, sql, paras);

@@ -90,7 +90,8 @@ namespace OBNERIO.DALOleDbServer
             // already contain a WHERE for the AND clauses to follow.
             string filter = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
             sql = String.Format(sql, PageSize, (PageSize * (PageIndex - 1)), filter, filter);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // One parameter set serves both the count and the page query. If the page query
             // contains the filter twice, the provider sees each placeholder twice while this array
             // lists it once.
@@ -104,7 +105,8 @@ namespace OBNERIO.DALOleDbServer
 
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // The scalar must be an Int32, for the same reason as in the paged list.

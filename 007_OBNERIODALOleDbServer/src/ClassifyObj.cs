@@ -88,7 +88,8 @@ namespace OBNERIO.DALOleDbServer
             string strWhere = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
             // {2} and {3} receive the same WHERE text, with offset = PageSize*(PageIndex-1).
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), strWhere, strWhere);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             RecordCount = int.Parse(OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parameters).ToString());
@@ -99,7 +100,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             return (int)OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sql, parameters);

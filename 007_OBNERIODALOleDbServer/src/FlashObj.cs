@@ -80,7 +80,8 @@ namespace OBNERIO.DALOleDbServer
             // With an empty input, the filter text begins with " WHERE 1=1 ".
             string strFilter = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
             sql = string.Format(sql, PageSize, PageSize*(PageIndex - 1), strFilter, strFilter);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // Both GetFilter calls have already run, because this call clears the filter's model.
             OleDbParameter[] paramenters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
@@ -91,7 +92,8 @@ namespace OBNERIO.DALOleDbServer
 
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] paramenters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             return (int) DbHelper.ExecuteScalar(CommandType.Text, sql, paramenters);

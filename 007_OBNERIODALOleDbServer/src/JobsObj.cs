@@ -101,7 +101,8 @@ namespace OBNERIO.DALOleDbServer
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), strWhere, strWhere);
             // This must run before GetParamenters, because GetParamenters sets the filter's model
             // to null and a later GetFilter would have no conditions to read.
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // The same parameter array is used for both the count query and the page query, so
             // both must use the same conditions.
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
@@ -116,7 +117,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // This is a direct cast, so it works only if the provider returns an Int32 and throws

@@ -124,7 +124,8 @@ namespace OBNERIO.DALOleDbServer
             // {0} is PageSize and {1} is the offset PageSize*(PageIndex-1). For example, page 2 of
             // 10 skips 10 rows.
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), filter, filter);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // One parameter array serves both the count and the page query.
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
@@ -142,7 +143,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>Links的数量</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // This assumes the scalar is a boxed int.

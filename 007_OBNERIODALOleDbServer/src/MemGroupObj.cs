@@ -126,7 +126,8 @@ namespace OBNERIO.DALOleDbServer
             // {0} is the page size and {1} the rows skipped. For example, PageIndex 3 with
             // PageSize 20 gives {1} = 40. PageIndex 1 skips 0.
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), filter, filter);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // The count query and the page query share this one parameter array.
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
@@ -144,7 +145,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>MemGroup的数量</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parms = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // The cast expects the count query's scalar to be a boxed int.

@@ -99,7 +99,8 @@ namespace OBNERIO.DALOleDbServer
             // {3} for the filter. For example, PageIndex 3 with PageSize 20 gives {1} = 40, so the
             // first 40 rows are skipped.
             sql = string.Format(sql, PageSize, (PageSize * (PageIndex - 1)), _filter, _filter);
-            sqlcount = (DBFilters.IFilter == null) ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = (DBFilters.IFilter == null) ? sqlcount : Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
             // The shared filter is cleared before any query runs, so it is reset even if a query
             // throws. The same happens in GetList and GetCount.
@@ -115,7 +116,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             // The cast needs the scalar query to return an int.

@@ -122,7 +122,8 @@ namespace OBNERIO.DALOleDbServer
             // For example, PageIndex 2 with PageSize 15 gives {0} = 15 and {1} = 15, which skips
             // the first page.
             sql = string.Format(orgsql, PageSize, PageSize * (PageIndex - 1), filterstr, filterstr);
-            sqlcount = DBFilters.IFilter == null ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter == null ? sqlcount : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             // One parameter array is shared by the count query and the page query, so their filter
             // placeholders must line up.
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
@@ -141,7 +142,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>记录总数</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             object obj = DbHelper.ExecuteScalar(CommandType.Text, sql, paras);

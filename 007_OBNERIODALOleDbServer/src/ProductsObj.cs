@@ -132,7 +132,8 @@ namespace OBNERIO.DALOleDbServer
 			// 20*(3-1) = 40. PageIndex 1 gives 0.
 			sql = string.Format(sql,PageSize,PageSize*(PageIndex-1),filtersql,filtersql);
 
-			sqlcount = DBFilters.IFilter == null ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+			// 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+			sqlcount = DBFilters.IFilter == null ? sqlcount : Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
 			// The same parameter array is passed to both the count query and the page query. Both
 			// must use the filter's placeholders in the same order.
 			OleDbParameter[] paramenters = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
@@ -154,7 +155,8 @@ namespace OBNERIO.DALOleDbServer
 		public int GetCount(string sql)
 		{
 			//增加查找条件语句部分！
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] paramenters = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             // The filter is reset only after GetFilter and GetParamenters have both run, since the
             // second depends on the first.

@@ -114,7 +114,8 @@ namespace OBNERIO.DALOleDbServer
             // ExtOrderExpression1 and ExtOrderExpression2 to be columns of the inner query.
             sql = string.Format("SELECT * FROM (SELECT TOP {0}  * FROM (SELECT TOP {1} * FROM ({2}) AS CmmMainTableT ORDER BY CmmMainTableT.ExtOrderExpression1) AS CmmMainTableN ORDER BY CmmMainTableN.ExtOrderExpression2) CmmMainTable {3}", PageSize, PageSize * (PageIndex - 1), sql, mRecordFilter);
 
-            sqlcount = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = (DBFilters.IFilter != null) ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // The same parameter set goes to both the count query and the page query, so both must
             // use the same placeholders.
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
@@ -133,7 +134,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>Types总行数</returns>
         public int GetCount(string sql)
         {
-            sql = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = (DBFilters.IFilter != null) ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // The cast needs the scalar to be a non-null Int32, as in the paged GetList.
