@@ -120,6 +120,13 @@ namespace BackEnd.Tests
             Assert.Equal("明天", replied.Reply);
             Assert.Equal(replyTime, replied.ReplyTime);
 
+            // the reply time alone
+            string later = DateTime.Now.AddDays(1).ToString();
+            DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
+            Assert.Equal(1, dal.Update(new MessageModel { ReplyTime = later }, "UPDATE Message SET ReplyTime = @ReplyTime"));
+            DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
+            Assert.Equal(later, dal.GetInfo("SELECT * FROM Message").ReplyTime);
+
             DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Del("DELETE FROM Message"));
         }

@@ -157,7 +157,8 @@ namespace OBNERIO.DALOleDbServer
 			{parasList.Add(OleDbHelper.AddParam("@Id",model.Id,OleDbType.Integer,0));}
     		if(sql.IndexOf("@Mobile") != -1)
 			{parasList.Add(OleDbHelper.AddParam("@Mobile",model.Mobile,OleDbType.VarChar,50));}
-    		if(sql.IndexOf("@Reply") != -1)
+    		// 整词匹配：@Reply 不应匹配 @ReplyTime
+    		if(System.Text.RegularExpressions.Regex.IsMatch(sql, @"@Reply\b"))
 			{parasList.Add(OleDbHelper.AddParam("@Reply",model.Reply,OleDbType.LongVarChar,0));}
     		if(sql.IndexOf("@ReplyTime") != -1)
 			{parasList.Add(OleDbHelper.AddParam("@ReplyTime",model.ReplyTime,OleDbType.Date,0));}
