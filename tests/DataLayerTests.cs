@@ -167,6 +167,15 @@ namespace BackEnd.Tests
             Assert.Equal(2, pageCount);
             Assert.Single(page.Rows);
             Assert.Equal("分页丙", page.Rows[0]["AboutNameCN"]);
+
+            // types page their own way: the first page, cut from the filtered rows only
+            ITypes types = DataAccess.CreateTypes();
+            foreach (string[] t in new[] { new[] { "8", "分页外" }, new[] { "9", "分页一" }, new[] { "9", "分页二" }, new[] { "9", "分页三" } })
+                types.Add(new TypesModel { Belong = t[0], TypeNameCN = t[1] }, "INSERT INTO Types (Belong, TypeNameCN) VALUES (@Belong, @TypeNameCN)");
+            DBFilters.IFilter = new TypesObj.FileterSql { model = { Belong = "9" }, OrderByField = new[] { "Id" } };
+            page = types.GetList("SELECT *, Id AS ExtOrderExpression1, -Id AS ExtOrderExpression2 FROM Types", "SELECT COUNT(*) FROM Types", 1, 2, out recordCount, out pageCount);
+            Assert.Equal(new[] { 3, 2 }, new[] { recordCount, pageCount });
+            Assert.Equal(new object[] { "分页一", "分页二" }, page.Rows.Cast<DataRow>().Select(r => r["TypeNameCN"]));
         }
 
         [Fact]

@@ -107,12 +107,13 @@ namespace OBNERIO.DALOleDbServer
         public DataTable GetList(string sql, string sqlcount, int PageIndex, int PageSize, out int RecordCount, out int PageCount)
         {
             PageCount = 1; RecordCount = 0;
-            // Passing an empty string makes GetFilter add no WHERE 1=1, so the outer query gets
-            // only " AND ..." conditions and any ORDER BY.
+            // Passing an empty string makes GetFilter add no WHERE 1=1, so the outer query supplies
+            // it before the " AND ..." conditions and any ORDER BY.
             string mRecordFilter = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
-            // Example: PageIndex 3 and PageSize 10 give TOP 10 over TOP 20. The text requires
-            // ExtOrderExpression1 and ExtOrderExpression2 to be columns of the inner query.
-            sql = string.Format("SELECT * FROM (SELECT TOP {0}  * FROM (SELECT TOP {1} * FROM ({2}) AS CmmMainTableT ORDER BY CmmMainTableT.ExtOrderExpression1) AS CmmMainTableN ORDER BY CmmMainTableN.ExtOrderExpression2) CmmMainTable {3}", PageSize, PageSize * (PageIndex - 1), sql, mRecordFilter);
+            // Example: PageIndex 3 and PageSize 10 give TOP 10 over TOP 30. The text requires
+            // ExtOrderExpression1 and ExtOrderExpression2 to be columns of the inner query, which
+            // takes the filter's conditions too, so that the pages are cut from the filtered rows.
+            sql = string.Format("SELECT * FROM (SELECT TOP {0}  * FROM (SELECT TOP {1} * FROM ({2}) AS CmmMainTableT ORDER BY CmmMainTableT.ExtOrderExpression1) AS CmmMainTableN ORDER BY CmmMainTableN.ExtOrderExpression2) CmmMainTable WHERE 1=1 {3}", PageSize, PageSize * PageIndex, (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql, mRecordFilter);
 
             // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
             sqlcount = (DBFilters.IFilter != null) ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
