@@ -76,9 +76,8 @@ namespace OBNERIO.DALOleDbServer
                 default://文本型数据检测
                     if (Size > 0)
                     {
-                        // The check trims the text but the cut does not. Example: Size 3 and "ab
-                        // " (length 4) trims to 2, so it is kept whole at length 4.
-                        if (Value.ToString().Trim().Length > Size)
+                        // The check and the cut measure the same text, so the value never exceeds Size.
+                        if (Value.ToString().Length > Size)
                             mOleDbParameter.Value = Value.ToString().Substring(0, Size);
                         else
                             mOleDbParameter.Value = Value;
