@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using OBNERIO.DALFactory;
 using OBNERIO.DALOleDbServer;
 using OBNERIO.Model;
@@ -27,11 +28,13 @@ namespace BackEnd.Tests
 
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Update(new JobsModel { Numbers = "5" }, "UPDATE Jobs SET Numbers = @Numbers"));
+            Assert.Single(dal.GetList("SELECT * FROM Jobs").Rows);  // the spent filter is gone
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal("5", dal.GetInfo("SELECT * FROM Jobs").Numbers);
 
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Del("DELETE FROM Jobs"));
+            Assert.Empty(dal.GetList("SELECT * FROM Jobs").Rows);
             DBFilters.IFilter = new JobsObj.FileterSql { model = { Id = found.Id } };
             Assert.Null(dal.GetInfo("SELECT * FROM Jobs"));
         }
@@ -70,6 +73,11 @@ namespace BackEnd.Tests
             Assert.Equal(1, dal.Update(new MemGroupModel { Explain = "默认组" }, "UPDATE MemGroup SET Explain = @Explain"));
             DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
             Assert.Equal("默认组", dal.GetInfo("SELECT * FROM MemGroup").Explain);
+
+            // no filter: the statement's own WHERE
+            Assert.Equal(1, dal.Update(new MemGroupModel { Explain = "新默认组", GroupID = "G01" }, "UPDATE MemGroup SET Explain = @Explain WHERE GroupID = @GroupID"));
+            DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
+            Assert.Equal("新默认组", dal.GetInfo("SELECT * FROM MemGroup").Explain);
 
             DBFilters.IFilter = new MemGroupObj.FileterSql { model = { ID = found.ID } };
             Assert.Equal(1, dal.Del("DELETE FROM MemGroup"));
@@ -112,6 +120,13 @@ namespace BackEnd.Tests
             Assert.Equal("明天", replied.Reply);
             Assert.Equal(replyTime, replied.ReplyTime);
 
+            // the reply time alone
+            string later = DateTime.Now.AddDays(1).ToString();
+            DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
+            Assert.Equal(1, dal.Update(new MessageModel { ReplyTime = later }, "UPDATE Message SET ReplyTime = @ReplyTime"));
+            DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
+            Assert.Equal(later, dal.GetInfo("SELECT * FROM Message").ReplyTime);
+
             DBFilters.IFilter = new MessageObj.FileterSql { model = { Id = found.Id } };
             Assert.Equal(1, dal.Del("DELETE FROM Message"));
         }
@@ -152,6 +167,15 @@ namespace BackEnd.Tests
             Assert.Equal(2, pageCount);
             Assert.Single(page.Rows);
             Assert.Equal("分页丙", page.Rows[0]["AboutNameCN"]);
+
+            // types page their own way: the first page, cut from the filtered rows only
+            ITypes types = DataAccess.CreateTypes();
+            foreach (string[] t in new[] { new[] { "8", "分页外" }, new[] { "9", "分页一" }, new[] { "9", "分页二" }, new[] { "9", "分页三" } })
+                types.Add(new TypesModel { Belong = t[0], TypeNameCN = t[1] }, "INSERT INTO Types (Belong, TypeNameCN) VALUES (@Belong, @TypeNameCN)");
+            DBFilters.IFilter = new TypesObj.FileterSql { model = { Belong = "9" }, OrderByField = new[] { "Id" } };
+            page = types.GetList("SELECT *, Id AS ExtOrderExpression1, -Id AS ExtOrderExpression2 FROM Types", "SELECT COUNT(*) FROM Types", 1, 2, out recordCount, out pageCount);
+            Assert.Equal(new[] { 3, 2 }, new[] { recordCount, pageCount });
+            Assert.Equal(new object[] { "分页一", "分页二" }, page.Rows.Cast<DataRow>().Select(r => r["TypeNameCN"]));
         }
 
         [Fact]
@@ -174,10 +198,27 @@ namespace BackEnd.Tests
             Assert.Equal(new object[] { "筛选简介", 9, "筛选文化", 2 },
                 new[] { after.Rows[0]["AboutNameCN"], after.Rows[0]["OrderSort"], after.Rows[1]["AboutNameCN"], after.Rows[1]["OrderSort"] });
 
+            // another request's call at the same time neither takes nor sees this filter
+            DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选文化" } };
+            System.Threading.Thread other = new System.Threading.Thread(() => dal.GetList("SELECT * FROM Abouts"));
+            other.Start();
+            other.Join();
+            Assert.Single(dal.GetList("SELECT * FROM Abouts").Rows);
+
             // an unsafe ORDER BY is dropped, the query still runs
             DBFilters.IFilter = new AboutsObj.FileterSql { model = { AboutNameCN = "筛选" }, OrderByField = "Id; DELETE FROM Abouts", OrderBySort = "DESC" };
             Assert.Equal(2, dal.GetList("SELECT * FROM Abouts").Rows.Count);
             Assert.Equal(2, dal.GetCount("SELECT COUNT(*) FROM Abouts WHERE AboutNameCN LIKE '筛选%'"));
+
+            // categories: part of the class list with an English name; the tree order with a field order
+            IClassify classes = DataAccess.CreateClassify();
+            string insert = "INSERT INTO Classify (ClassId, ClassList, ClassNameUS) VALUES (@ClassId, @ClassList, @ClassNameUS)";
+            classes.Add(new ClassifyModel { ClassId = "F15A", ClassList = "F15A", ClassNameUS = "Alpha" }, insert);
+            classes.Add(new ClassifyModel { ClassId = "F15B", ClassList = "F15A,F15B", ClassNameUS = "Beta" }, insert);
+            DBFilters.IFilter = new ClassifyObj.FileterSql { ClassListLike = "F15A", model = { ClassNameUS = "Beta" } };
+            Assert.Equal("F15B", classes.GetList("SELECT * FROM Classify").Rows.Cast<DataRow>().Single()["ClassId"]);
+            DBFilters.IFilter = new ClassifyObj.FileterSql { ClassListLike = "F15A", OrderByClassListAndClassOrder = "true", OrderByField = "ClassNameUS", OrderBySort = "DESC" };
+            Assert.Equal(new object[] { "F15A", "F15B" }, classes.GetList("SELECT * FROM Classify").Rows.Cast<DataRow>().Select(r => r["ClassId"]));
         }
     }
 }

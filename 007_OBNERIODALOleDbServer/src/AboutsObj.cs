@@ -39,10 +39,10 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>影响记录数</returns>
         public int Del(string sql)
         {
-            // With no filter set, the statement runs as given and with no parameters. This method
-            // does not clear DBFilters.IFilter afterwards.
+            // With no filter set, the statement runs as given and with no parameters.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -56,11 +56,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string sqlstr = string.Empty;
             sqlstr = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
-            // This reads DBFilters.IFilter.GetParamenters() without a null check, so an update
-            // needs a filter to be set. The model parameters come first and the filter parameters
-            // after them. OLE DB binds by position, so this order must match the order of the
-            // placeholders in the statement.
-            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The model parameters come first and the filter parameters after them. OLE DB binds
+            // by position, so this order must match the order of the placeholders in the statement.
+            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion
@@ -129,7 +128,8 @@ namespace OBNERIO.DALOleDbServer
             // {0} is the page size and {1} is the number of rows to skip. For example, PageIndex 3
             // with PageSize 20 gives {1} = 40. A PageIndex below 1 gives a negative offset.
             sql = string.Format(orgsql, PageSize, PageSize * (PageIndex - 1), filterstr, filterstr);
-            sqlcount = DBFilters.IFilter == null ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter == null ? sqlcount : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             // The same parameter array goes to both the count query and the page query, so their
             // filter placeholders must match.
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
@@ -149,7 +149,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>记录总数</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             object obj = DbHelper.ExecuteScalar(CommandType.Text, sql, paras);

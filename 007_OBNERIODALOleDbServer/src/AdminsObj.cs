@@ -30,6 +30,7 @@ namespace OBNERIO.DALOleDbServer
             // set, the statement runs unchanged and without parameters.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -39,7 +40,8 @@ namespace OBNERIO.DALOleDbServer
             newsql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             // Model parameters go first and filter parameters after. OLE DB binds by position, so
             // SET placeholders must come before the WHERE placeholders the filter appends.
-            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] oleDbParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, newsql, oleDbParameters);
         }
 
@@ -88,7 +90,8 @@ namespace OBNERIO.DALOleDbServer
             // already contain a WHERE for the AND clauses to follow.
             string filter = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
             sql = String.Format(sql, PageSize, (PageSize * (PageIndex - 1)), filter, filter);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // One parameter set serves both the count and the page query. If the page query
             // contains the filter twice, the provider sees each placeholder twice while this array
             // lists it once.
@@ -102,7 +105,8 @@ namespace OBNERIO.DALOleDbServer
 
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // The scalar must be an Int32, for the same reason as in the paged list.

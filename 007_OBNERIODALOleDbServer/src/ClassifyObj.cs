@@ -10,8 +10,7 @@ namespace OBNERIO.DALOleDbServer
 
 	/// <summary>
 	/// Data access for categories. It uses the same shared-filter rules as the jobs class,
-	/// including the need for a filter in Update and the order in which GetFilter and
-	/// GetParamenters are called.
+	/// including the order in which GetFilter and GetParamenters are called.
 	/// </summary>
 	public class ClassifyObj : DbBase, OBNERIO.DALFactory.IClassify
 	{
@@ -31,6 +30,7 @@ namespace OBNERIO.DALOleDbServer
         {
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
 	        return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);  
         }
         
@@ -41,9 +41,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string reSql = string.Empty;
             reSql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            // IFilter must not be null. The SET parameters come first and the WHERE parameters
-            // follow, in the same order as the placeholders.
-            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The SET parameters come first and the WHERE parameters follow, in the same order as
+            // the placeholders.
+            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, reSql, parameters);
         }
 
@@ -87,7 +88,8 @@ namespace OBNERIO.DALOleDbServer
             string strWhere = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
             // {2} and {3} receive the same WHERE text, with offset = PageSize*(PageIndex-1).
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), strWhere, strWhere);
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             RecordCount = int.Parse(OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sqlcount, parameters).ToString());
@@ -98,7 +100,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             return (int)OBNERIO.DALHelper.DbHelper.ExecuteScalar(CommandType.Text, sql, parameters);
@@ -227,10 +230,10 @@ namespace OBNERIO.DALOleDbServer
 				 // rows where Working is false.
 				 if (model.Working) { sWhere.Append(string.Format(" AND {0} = @{0}", "Working")); }
                 
-				// Any non-empty value turns on this fixed order. If OrderByField is also set, a
-				// second ORDER BY clause is added after this one.
+				// Any non-empty value turns on this fixed order. If OrderByField is also set, it
+				// follows in the same ORDER BY clause.
 				if(!string.IsNullOrEmpty(OrderByClassListAndClassOrder)){sWhere.Append(" ORDER BY ClassList Asc,OrderSort Asc");}
-				if(!string.IsNullOrEmpty(OrderByField) && IsOrderByValid(OrderByField, OrderBySort)){sWhere.Append(" ORDER BY " + OrderByField +" "+OrderBySort);}
+				if(!string.IsNullOrEmpty(OrderByField) && IsOrderByValid(OrderByField, OrderBySort)){sWhere.Append((string.IsNullOrEmpty(OrderByClassListAndClassOrder) ? " ORDER BY " : ",") + OrderByField +" "+OrderBySort);}
 				
                 return sWhere.ToString();
              }
@@ -244,12 +247,10 @@ namespace OBNERIO.DALOleDbServer
                  ArrayList paramList = new ArrayList();
 
 				 if(!string.IsNullOrEmpty(model.ClassId)) { paramList.Add(OleDbHelper.AddParam("@ClassId", model.ClassId, OleDbType.VarChar, 50)); }
-				 // The order here differs from GetFilter: ClassListLike comes third there and
-				 // fourth here. OLE DB binds by position, so when ClassNameCN and ClassListLike
-				 // are both set with ClassNameUS, the values land on the wrong placeholders.
+				 // The same order as GetFilter, because OLE DB binds by position.
 				 if(!string.IsNullOrEmpty(model.ClassNameCN)) { paramList.Add(OleDbHelper.AddParam("@ClassNameCN", model.ClassNameCN, OleDbType.VarChar, 50)); }
-				 if(!string.IsNullOrEmpty(model.ClassNameUS)) { paramList.Add(OleDbHelper.AddParam("@ClassNameUS", model.ClassNameUS, OleDbType.VarChar, 50)); }
                  if (!string.IsNullOrEmpty(ClassListLike)) { paramList.Add(OleDbHelper.AddParam("@ClassList", ClassListLike, OleDbType.VarChar, 300)); }
+				 if(!string.IsNullOrEmpty(model.ClassNameUS)) { paramList.Add(OleDbHelper.AddParam("@ClassNameUS", model.ClassNameUS, OleDbType.VarChar, 50)); }
 				 if(!string.IsNullOrEmpty(model.Id)) { paramList.Add(OleDbHelper.AddParam("@Id", model.Id, OleDbType.Integer, 0)); }
 				 if(!string.IsNullOrEmpty(model.OrderSort)) { paramList.Add(OleDbHelper.AddParam("@OrderSort", model.OrderSort, OleDbType.Integer, 0)); }
 				 if(model.Working) { paramList.Add(OleDbHelper.AddParam("@Working", model.Working, OleDbType.Boolean, 2)); }

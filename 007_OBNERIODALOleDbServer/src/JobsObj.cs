@@ -28,10 +28,9 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int Del(string sql)
         {
-            // Del does not clear DBFilters.IFilter, so a filter set before a delete remains set
-            // for the next call on any object that reads it.
             sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
 	        return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);  
         }
         
@@ -42,10 +41,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string reSql = string.Empty;
             reSql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
-            // IFilter is dereferenced without a null check, so Update needs a filter to be set.
             // The model parameters come first and the filter parameters follow, matching the SET
             // part and then the WHERE conditions.
-            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parameters =OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, reSql, parameters);
         }
 
@@ -102,7 +101,8 @@ namespace OBNERIO.DALOleDbServer
             sql = string.Format(sql, PageSize, PageSize * (PageIndex - 1), strWhere, strWhere);
             // This must run before GetParamenters, because GetParamenters sets the filter's model
             // to null and a later GetFilter would have no conditions to read.
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // The same parameter array is used for both the count query and the page query, so
             // both must use the same conditions.
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
@@ -117,7 +117,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // This is a direct cast, so it works only if the provider returns an Int32 and throws

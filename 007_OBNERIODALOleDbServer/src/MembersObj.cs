@@ -33,6 +33,7 @@ namespace OBNERIO.DALOleDbServer
             // same filter instance in the same field order.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);
         }
 
@@ -45,7 +46,8 @@ namespace OBNERIO.DALOleDbServer
             _sql = DBFilters.IFilter == null ? sql: DBFilters.IFilter.GetFilter(sql);
             // Parameters for the model's SET values come first, then the filter's WHERE values.
             // This matches their order in the statement, because OLE DB binds by position.
-            OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), (DBFilters.IFilter == null) ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, _sql, parameters);
         }
 
@@ -97,7 +99,8 @@ namespace OBNERIO.DALOleDbServer
             // {3} for the filter. For example, PageIndex 3 with PageSize 20 gives {1} = 40, so the
             // first 40 rows are skipped.
             sql = string.Format(sql, PageSize, (PageSize * (PageIndex - 1)), _filter, _filter);
-            sqlcount = (DBFilters.IFilter == null) ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = (DBFilters.IFilter == null) ? sqlcount : Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
             // The shared filter is cleared before any query runs, so it is reset even if a query
             // throws. The same happens in GetList and GetCount.
@@ -113,7 +116,8 @@ namespace OBNERIO.DALOleDbServer
         /// </summary>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] parameters = (DBFilters.IFilter == null) ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             // The cast needs the scalar query to return an int.

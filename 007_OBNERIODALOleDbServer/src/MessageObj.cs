@@ -33,6 +33,7 @@ namespace OBNERIO.DALOleDbServer
             // Without a filter, the delete runs with no parameters, so its SQL must have no
             // placeholders.
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -46,7 +47,8 @@ namespace OBNERIO.DALOleDbServer
 			// The model's SET parameters come before the filter's WHERE parameters. OLE DB binds
 			// parameters by position, so this order must follow the order of the placeholders in
 			// the SQL.
-			OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+			OleDbParameter[] parameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+			DBFilters.IFilter = null;
 			
 			return DbHelper.ExecuteNonQuery(CommandType.Text,strSql,parameters);
         }
@@ -108,7 +110,8 @@ namespace OBNERIO.DALOleDbServer
 
             // GetFilter must run before GetParamenters, because GetParamenters clears the example
             // record and the filter cannot be rebuilt afterwards.
-            sqlcount = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // This one parameter set serves both the count query and the page query, so both must
             // use the same filter conditions.
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
@@ -123,7 +126,8 @@ namespace OBNERIO.DALOleDbServer
 
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter != null ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter != null ? System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] paras = DBFilters.IFilter != null ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             return (Int32)DbHelper.ExecuteScalar(CommandType.Text, sql, paras);
@@ -153,7 +157,8 @@ namespace OBNERIO.DALOleDbServer
 			{parasList.Add(OleDbHelper.AddParam("@Id",model.Id,OleDbType.Integer,0));}
     		if(sql.IndexOf("@Mobile") != -1)
 			{parasList.Add(OleDbHelper.AddParam("@Mobile",model.Mobile,OleDbType.VarChar,50));}
-    		if(sql.IndexOf("@Reply") != -1)
+    		// 整词匹配：@Reply 不应匹配 @ReplyTime
+    		if(System.Text.RegularExpressions.Regex.IsMatch(sql, @"@Reply\b"))
 			{parasList.Add(OleDbHelper.AddParam("@Reply",model.Reply,OleDbType.LongVarChar,0));}
     		if(sql.IndexOf("@ReplyTime") != -1)
 			{parasList.Add(OleDbHelper.AddParam("@ReplyTime",model.ReplyTime,OleDbType.Date,0));}

@@ -11,8 +11,7 @@ namespace OBNERIO.DALOleDbServer
 {
     /// <summary>
     /// Data access for the orders table. It uses the same shared DBFilters.IFilter protocol as the
-    /// abouts class. Read calls clear the filter after use. Del does not clear it, and Update
-    /// requires it to be set.
+    /// abouts class. Every call clears the filter after use.
     /// </summary>
     public class OrdersObj:DbBase, IOrders
     {
@@ -37,10 +36,10 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>影响记录数</returns>
         public int Del(string sql)
         {
-            // With no filter set, the statement runs unchanged and without parameters. The filter
-            // stays set after this call.
+            // With no filter set, the statement runs unchanged and without parameters.
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
@@ -54,10 +53,10 @@ namespace OBNERIO.DALOleDbServer
         {
             string sqlstr = string.Empty;
             sqlstr = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
-            // Calling GetParamenters here throws if no filter is set. The model parameters are
-            // placed before the filter parameters. Positional OLE DB binding needs the SET
-            // placeholders to come before the WHERE placeholders in the statement.
-            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter.GetParamenters());
+            // The model parameters are placed before the filter parameters. Positional OLE DB
+            // binding needs the SET placeholders to come before the WHERE placeholders.
+            OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
+            DBFilters.IFilter = null;
             return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion
@@ -123,7 +122,8 @@ namespace OBNERIO.DALOleDbServer
             // For example, PageIndex 2 with PageSize 15 gives {0} = 15 and {1} = 15, which skips
             // the first page.
             sql = string.Format(orgsql, PageSize, PageSize * (PageIndex - 1), filterstr, filterstr);
-            sqlcount = DBFilters.IFilter == null ? sqlcount : DBFilters.IFilter.GetFilter(sqlcount);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = DBFilters.IFilter == null ? sqlcount : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty);
             // One parameter array is shared by the count query and the page query, so their filter
             // placeholders must line up.
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
@@ -142,7 +142,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>记录总数</returns>
         public int GetCount(string sql)
         {
-            sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = DBFilters.IFilter == null ? sql : System.Text.RegularExpressions.Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
             object obj = DbHelper.ExecuteScalar(CommandType.Text, sql, paras);

@@ -27,10 +27,9 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>受影响行数</returns>
         public int Del(string sql)
         {
-            // Del never clears DBFilters.IFilter, so the same filter also applies to the next call
-            // that reads it.
             sql = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql;
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
+            DBFilters.IFilter = null;
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, sql, parameters);
         }
 
@@ -47,6 +46,7 @@ namespace OBNERIO.DALOleDbServer
             // Model parameters go first, so when the filter names the same parameter the model's
             // value wins and the filter's copy is dropped by AppendParam.
             OleDbParameter[] mParameters = OleDbHelper.AppendParam(GetModelParameters(model, sql), (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : new OleDbParameter[0]);
+            DBFilters.IFilter = null;
 
             return OBNERIO.DALHelper.DbHelper.ExecuteNonQuery(CommandType.Text, mSql, mParameters);
         }
@@ -107,14 +107,16 @@ namespace OBNERIO.DALOleDbServer
         public DataTable GetList(string sql, string sqlcount, int PageIndex, int PageSize, out int RecordCount, out int PageCount)
         {
             PageCount = 1; RecordCount = 0;
-            // Passing an empty string makes GetFilter add no WHERE 1=1, so the outer query gets
-            // only " AND ..." conditions and any ORDER BY.
+            // Passing an empty string makes GetFilter add no WHERE 1=1, so the outer query supplies
+            // it before the " AND ..." conditions and any ORDER BY.
             string mRecordFilter = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(string.Empty) : string.Empty;
-            // Example: PageIndex 3 and PageSize 10 give TOP 10 over TOP 20. The text requires
-            // ExtOrderExpression1 and ExtOrderExpression2 to be columns of the inner query.
-            sql = string.Format("SELECT * FROM (SELECT TOP {0}  * FROM (SELECT TOP {1} * FROM ({2}) AS CmmMainTableT ORDER BY CmmMainTableT.ExtOrderExpression1) AS CmmMainTableN ORDER BY CmmMainTableN.ExtOrderExpression2) CmmMainTable {3}", PageSize, PageSize * (PageIndex - 1), sql, mRecordFilter);
+            // Example: PageIndex 3 and PageSize 10 give TOP 10 over TOP 30. The text requires
+            // ExtOrderExpression1 and ExtOrderExpression2 to be columns of the inner query, which
+            // takes the filter's conditions too, so that the pages are cut from the filtered rows.
+            sql = string.Format("SELECT * FROM (SELECT TOP {0}  * FROM (SELECT TOP {1} * FROM ({2}) AS CmmMainTableT ORDER BY CmmMainTableT.ExtOrderExpression1) AS CmmMainTableN ORDER BY CmmMainTableN.ExtOrderExpression2) CmmMainTable WHERE 1=1 {3}", PageSize, PageSize * PageIndex, (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql, mRecordFilter);
 
-            sqlcount = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sqlcount) : sqlcount;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sqlcount = (DBFilters.IFilter != null) ? Regex.Replace(DBFilters.IFilter.GetFilter(sqlcount), " ORDER BY [^()]*$", string.Empty) : sqlcount;
             // The same parameter set goes to both the count query and the page query, so both must
             // use the same placeholders.
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
@@ -133,7 +135,8 @@ namespace OBNERIO.DALOleDbServer
         /// <returns>Types总行数</returns>
         public int GetCount(string sql)
         {
-            sql = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetFilter(sql) : sql;
+            // 统计语句不带过滤器的 ORDER BY：Jet 不接受聚合查询中的排序
+            sql = (DBFilters.IFilter != null) ? Regex.Replace(DBFilters.IFilter.GetFilter(sql), " ORDER BY [^()]*$", string.Empty) : sql;
             OleDbParameter[] parameters = (DBFilters.IFilter != null) ? DBFilters.IFilter.GetParamenters() : null;
             DBFilters.IFilter = null;
             // The cast needs the scalar to be a non-null Int32, as in the paged GetList.
