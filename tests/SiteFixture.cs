@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -119,21 +120,65 @@ namespace BackEnd.Tests
             return Post(path, Get(path), values);
         }
 
-        /// <summary>Logs in as a browser does: the code image sets the CheckCode cookie, the user types it.</summary>
+        /// <summary>Logs in as a browser does: the user reads the code off the code image and types it.</summary>
         public string Login(string account, string password)
         {
             string page = Get("Admins/Login.aspx");
-            Get("Admins/CheckCode.aspx");
             return Post("Admins/Login.aspx", page, new Dictionary<string, string>
             {
-                { "txtfAccount", account }, { "txtfPwd", password }, { "verycode", Cookie("CheckCode") }, { "btnLogin", "登录" }
+                { "txtfAccount", account }, { "txtfPwd", password }, { "verycode", CheckCode() }, { "btnLogin", "登录" }
             });
         }
 
-        public string Cookie(string name)
+        /// <summary>Fetches a code image and reads the code off it.</summary>
+        public string CheckCode()
         {
-            Cookie c = Cookies.GetCookies(new Uri(site.BaseUrl))[name];
-            return c == null ? null : c.Value;
+            return ReadCode(http.GetAsync(site.BaseUrl + "Admins/CheckCode.aspx").Result.Content.ReadAsByteArrayAsync().Result);
+        }
+
+        /// <summary>
+        /// Reads the code as CheckCode.aspx draws it (dark blue, sans-serif 12 bold at 2,2, over silver
+        /// lines): left to right, the character whose drawing, after the ones read, matches the image's
+        /// dark-blue pixels best.
+        /// </summary>
+        public static string ReadCode(byte[] gif)
+        {
+            bool[,] image;
+            using (Bitmap b = new Bitmap(new MemoryStream(gif))) image = Ink(b);
+            string code = "";
+            for (int n = 0; n < 4; n++)
+                code = "23456789ABCDEFGHJKLMNPQRSTUVWXYZ".Select(c => code + c).OrderBy(text => Mismatch(image, text)).First();
+            return code;
+        }
+
+        /// <summary>The pixels that differ between the image and the text drawn alone, up to the text's right edge.</summary>
+        private static int Mismatch(bool[,] image, string text)
+        {
+            bool[,] drawn;
+            using (Bitmap b = new Bitmap(60, 22))
+            using (Graphics g = Graphics.FromImage(b))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
+            {
+                g.Clear(Color.White);
+                g.DrawString(text, font, Brushes.DarkBlue, 2, 2);
+                drawn = Ink(b);
+            }
+            int right = 0, count = 0;
+            for (int x = 0; x < 60; x++) for (int y = 0; y < 22; y++) if (drawn[x, y]) right = x;
+            for (int x = 0; x <= right; x++) for (int y = 0; y < 22; y++) if (drawn[x, y] != image[x, y]) count++;
+            return count;
+        }
+
+        private static bool[,] Ink(Bitmap b)
+        {
+            bool[,] ink = new bool[b.Width, b.Height];
+            for (int x = 0; x < b.Width; x++)
+                for (int y = 0; y < b.Height; y++)
+                {
+                    Color p = b.GetPixel(x, y);
+                    ink[x, y] = p.R < 100 && p.B > p.R + 40;
+                }
+            return ink;
         }
 
         private string Read(HttpResponseMessage response)

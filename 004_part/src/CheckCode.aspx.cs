@@ -5,7 +5,7 @@ using System.IO;
 using System.Web;
 
 /// <summary>
-/// 登录验证码图片：生成随机验证码写入 Cookie "CheckCode"，由登录页比较
+/// 登录验证码图片：生成随机验证码存入会话 Session["CheckCode"]，由登录页比较
 /// </summary>
 public partial class Admins_CheckCode : System.Web.UI.Page
 {
@@ -19,7 +19,7 @@ public partial class Admins_CheckCode : System.Web.UI.Page
         {
             code += Chars[random.Next(Chars.Length)];
         }
-        Response.Cookies.Add(new HttpCookie("CheckCode", code));
+        Session["CheckCode"] = code;
 
         using (Bitmap image = new Bitmap(60, 22))
         using (Graphics g = Graphics.FromImage(image))

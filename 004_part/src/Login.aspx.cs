@@ -27,19 +27,25 @@ public partial class Admins_Login : System.Web.UI.Page
     {
         try
         {
-            if (Request.Cookies["CheckCode"] == null)
+            if (Session["CheckCode"] == null)
             {
                 Alart.ShowAlart(HttpContext.Current, "您的浏览器设置已被禁用 Cookies，您必须设置浏览器允许使用 Cookies 选项后才能正常登录！", AlartState.SUS, "Login.aspx");
                 return;
             }
 
-            if (string.Compare(Request.Cookies["CheckCode"].Value, verycode.Text.ToString().Trim(), true) != 0)//不区分大小写比较
+            //验证码存于服务器端，比较一次即作废
+            string checkCode = Session["CheckCode"].ToString();
+            Session.Remove("CheckCode");
+            if (string.Compare(checkCode, verycode.Text.ToString().Trim(), true) != 0)//不区分大小写比较
             {
                 Alart.ShowAlart(HttpContext.Current, "对不起，验证码错误！", AlartState.SUS, "Login.aspx");
                 return;
             }
 
-            if (Request.Cookies["err"] != null && int.Parse(Request.Cookies["err"].Value.ToString()) > 4)
+            //失败次数按账号记在服务器端，30分钟后清除
+            string errKey = "err" + txtfAccount.Text.Trim().ToLower();
+            object err = Cache[errKey];
+            if (err != null && (int)err > 4)
             {
                 Alart.ShowAlart(HttpContext.Current, "多次身份验证失败，请30分钟后再重新登录！", AlartState.SUS, "Login.aspx");
                 return;
@@ -80,14 +86,13 @@ public partial class Admins_Login : System.Web.UI.Page
             }
             else
             {
-                if (Request.Cookies["err"] == null)
+                if (err == null)
                 {
-                    Response.Cookies["err"].Value = "1";
-                    Response.Cookies["err"].Expires = DateTime.Now.AddMinutes(30);
+                    Cache.Insert(errKey, 1, null, DateTime.Now.AddMinutes(30), System.Web.Caching.Cache.NoSlidingExpiration);
                 }
                 else
                 {
-                    Response.Cookies["err"].Value = Convert.ToString(int.Parse(Request.Cookies["err"].Value.ToString()) + 1);
+                    Cache.Insert(errKey, (int)err + 1, null, DateTime.Now.AddMinutes(30), System.Web.Caching.Cache.NoSlidingExpiration);
                 }
 
                 Alart.ShowAlart(HttpContext.Current, "账号或密码错误！", AlartState.SUS, "Login.aspx");
