@@ -145,7 +145,9 @@ namespace BackEnd.Tests
             AddAdmin("王五", "wangwu", "wangwu12", "2");
             AddAdmin("赵六", "zhaoliu", "zhaoliu1", "2");
             string list = admin.Get("Admins/AdminsList.aspx");
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/AdminsList.aspx?act=del&Id=" + Id(Row(list, ">wangwu<"))));
+            admin.Get("Admins/AdminsList.aspx?act=del&Id=" + Id(Row(list, ">wangwu<")));
+            Assert.Contains(">wangwu<", admin.Get("Admins/AdminsList.aspx"));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow("Admins/AdminsList.aspx", list, ">wangwu<"));
             Dictionary<string, string> f = Check(list, ">zhaoliu<");
             f["btnDel"] = "删除选中";
             Assert.Contains("alert('删除成功！')", admin.Post("Admins/AdminsList.aspx", list, f));
@@ -183,7 +185,7 @@ namespace BackEnd.Tests
             AddAdmin("只管关于", "aboutonly", "about123", "2");
             SiteClient limited = LoginAs("aboutonly", "about123");
             Assert.Contains("暂无数据！", limited.Get(AboutPath("不存在的名称")));
-            foreach (string page in new[] { "Admins.aspx?act=add", "Admins.aspx?act=edit&id=1", "SiteInfo.aspx", "TypesList.aspx?belong=1", "ClassifyList.aspx" })
+            foreach (string page in new[] { "AdminsList.aspx", "Admins.aspx?act=add", "Admins.aspx?act=edit&id=1", "SiteInfo.aspx", "TypesList.aspx?belong=1", "ClassifyList.aspx" })
                 Assert.Contains("没有管理权限", limited.Get("Admins/" + page));
         }
         #endregion
@@ -359,6 +361,12 @@ namespace BackEnd.Tests
         private static string Row(string page, string text)
         {
             return Regex.Split(page, "<tr").Skip(1).First(r => r.Contains(text));
+        }
+
+        /// <summary>Presses a row's delete button: the list page last read from path posted back as the button does.</summary>
+        private string DeleteRow(string path, string page, string text)
+        {
+            return admin.Post(path, page, Fields("__EVENTTARGET", Regex.Match(Row(page, text), "__doPostBack\\(&#39;([^&]+)&#39;").Groups[1].Value, "__EVENTARGUMENT", ""));
         }
 
         private static string Id(string row) { return Regex.Match(row, "type=\"checkbox\" value=\"(\\d+)\"").Groups[1].Value; }

@@ -27,7 +27,8 @@
             <td><%# Eval("fPower") %></td>
             <td><%# Convert.ToBoolean(Eval("Working")) ? "是" : "否" %></td>
             <td><%# Eval("AddTime") %></td>
-            <td><%# Eval("MyOperation") %></td>
+            <td><%# Eval("MyOperation") %><asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command"
+                Visible='<%# !PowerClass.AModel.Id.Equals(Eval("Id").ToString()) %>' OnClientClick="return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');">删除</asp:LinkButton></td>
         </tr>
             </ItemTemplate>
         </asp:Repeater>

@@ -22,24 +22,27 @@ public partial class Admins_AdminsList : System.Web.UI.Page
     private string id = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
-        PowerClass.CheckAdmin("2");
+        PowerClass.CheckAdmin("1");
         if (!Page.IsPostBack)
         {
             page = PublicClass.GetQueryString("page");
             act = PublicClass.GetQueryString("act");
             id = PublicClass.GetQueryString("id");
-            if (act.Equals("del"))
-            {
-                if (Del(id) > 0)
-                {
-                    DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.成功, "AdminsList.aspx");
-                }
-                else
-                {
-                    DialogClass.Alart.ShowAlart(HttpContext.Current, "删除失败！", DialogClass.AlartState.失败, null);
-                }
-            }
             this.BindList();
+        }
+    }
+    /// <summary>
+    /// 删除单个（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        if (Del(e.CommandArgument.ToString()) > 0)
+        {
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.成功, "AdminsList.aspx");
+        }
+        else
+        {
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "删除失败！", DialogClass.AlartState.失败, null);
         }
     }
     protected void btn_Del_Click(object sender, EventArgs e)
@@ -101,8 +104,6 @@ public partial class Admins_AdminsList : System.Web.UI.Page
                     else
                     {
                         str = str + "<a href=\"Admins.aspx?act=edit&id=" + dr["Id"] + "\">修改</a>&nbsp;|&nbsp;";
-                        str = str + "<a onclick=\"return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');\" href=\"AdminsList.aspx?act=del&Id="
-                            + dr["Id"] + "\">删除</a>";
                     }
                     dr["MyOperation"] = str;
 
