@@ -63,9 +63,12 @@ namespace BackEnd.Tests
         public void About_DeleteOne()
         {
             AddAbout("待删除页", "ToDelete");
-            string id = Id(Row(admin.Get(AboutPath("待删除页")), "待删除页"));
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/AboutList.aspx?act=del&id=" + id));
+            string list = admin.Get(AboutPath("待删除页"));
+            admin.Get("Admins/AboutList.aspx?act=del&id=" + Id(Row(list, "待删除页")));
+            Assert.Contains("待删除页", admin.Get(AboutPath("待删除页")));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow(AboutPath("待删除页"), list, "待删除页"));
             Assert.Contains("暂无数据！", admin.Get(AboutPath("待删除页")));
+            Assert.Contains("alert('删除失败！')", DeleteRow(AboutPath("待删除页"), list, "待删除页"));
         }
 
         [Fact]
@@ -105,7 +108,6 @@ namespace BackEnd.Tests
             Assert.Contains("alert('信息名称不能为空！')", AddAbout("", "No Chinese"));
             Assert.Contains("alert('信息名称不能为空！')", AddAbout("无英文名", ""));
             Assert.Contains("alert('没有找到相关信息！')", admin.Get("Admins/AboutAEdit.aspx?act=edit&id=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/AboutList.aspx?act=del&id=99999"));
             Assert.Contains("alert('删除失败！')", admin.Post("Admins/AboutList.aspx", Fields("btnDel", "删除选中")));
         }
         #endregion
@@ -221,7 +223,10 @@ namespace BackEnd.Tests
         {
             AddType("2", "来源甲", "A"); AddType("2", "来源乙", "B");
             string list = admin.Get(TypesPath("2"));
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/TypesList.aspx?act=del&belong=2&id=" + Id(Row(list, ">来源甲<"))));
+            admin.Get("Admins/TypesList.aspx?act=del&belong=2&id=" + Id(Row(list, ">来源甲<")));
+            Assert.Contains("来源甲", admin.Get(TypesPath("2")));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow(TypesPath("2"), list, ">来源甲<"));
+            Assert.Contains("alert('删除失败！')", DeleteRow(TypesPath("2"), list, ">来源甲<"));
             Dictionary<string, string> f = Check(list, ">来源乙<");
             f["btnDel"] = "删除选中";
             Assert.Contains("alert('删除成功！')", admin.Post(TypesPath("2"), list, f));
@@ -292,17 +297,21 @@ namespace BackEnd.Tests
         public void Classify_Delete()
         {
             AddClass("待删分类", "ToDelete", true);
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/Classify.aspx?act=del&classid=" + ClassId("待删分类")));
+            string path = "Admins/Classify.aspx?act=del&classid=" + ClassId("待删分类");
+            string form = admin.Get(path);  // the link shows the category and its delete button
+            Assert.Contains("value=\"ToDelete\"", form);
+            Assert.Contains("待删分类", admin.Get("Admins/ClassifyList.aspx"));
+            Dictionary<string, string> f = Fields("hdfId", Hidden(form, "hdfId"), "hdClassId", Hidden(form, "hdClassId"), "btnDel", "删除");
+            Assert.Contains("alert('删除成功！')", admin.Post(path, form, f));
             Assert.DoesNotContain("待删分类", admin.Get("Admins/ClassifyList.aspx"));
+            Assert.Contains("alert('删除失败！')", admin.Post(path, form, f));
         }
 
         [Fact]
         public void TypesAndClassify_Errors_MissingRows()
         {
             Assert.Contains("alert('没有找到相关信息！')", admin.Get("Admins/Types.aspx?act=edit&belong=1&id=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/TypesList.aspx?act=del&belong=1&id=99999"));
             Assert.Contains("alert('不存在或已删除！')", admin.Get("Admins/Classify.aspx?act=edit&classid=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/Classify.aspx?act=del&classid=99999"));
         }
         #endregion
 

@@ -90,7 +90,9 @@ namespace BackEnd.Tests
         public void Banner_DeleteOneAndChecked_RemovesRowsAndPictures()
         {
             string picture = AddBanner("横幅删一");
-            Assert.Contains("删除成功！", browser.Get("Admins/FlashList.aspx?act=del&id=" + IdOf(browser.Get("Admins/FlashList.aspx"), "横幅删一")));
+            browser.Get("Admins/FlashList.aspx?act=del&id=" + IdOf(browser.Get("Admins/FlashList.aspx"), "横幅删一"));
+            Assert.True(File.Exists(SiteFile(picture)));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/FlashList.aspx", "横幅删一"));
             Assert.False(File.Exists(SiteFile(picture)));
 
             picture = AddBanner("横幅删选");
@@ -156,7 +158,9 @@ namespace BackEnd.Tests
         {
             AddNews("新闻删一", "测类甲", "测源甲");
             AddNews("新闻删选", "测类甲", "测源甲");
-            Assert.Contains("删除成功！", browser.Get("Admins/NewList.aspx?act=del&id=" + IdOf(browser.Get("Admins/NewList.aspx"), "新闻删一")));
+            browser.Get("Admins/NewList.aspx?act=del&id=" + IdOf(browser.Get("Admins/NewList.aspx"), "新闻删一"));
+            Assert.Contains("新闻删一", browser.Get("Admins/NewList.aspx"));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/NewList.aspx", "新闻删一"));
             Assert.Contains("删除成功！", DeleteChecked("Admins/NewList.aspx", "新闻删选"));
             Assert.DoesNotMatch("新闻删[一选]", browser.Get("Admins/NewList.aspx"));
         }
@@ -217,7 +221,9 @@ namespace BackEnd.Tests
         public void Product_DeleteOneAndChecked_RemovesRowsAndPictures()
         {
             string[] pictures = AddProduct("PT6-D1", "产品删一", "PT6A");
-            Assert.Contains("删除成功！", browser.Get("Admins/ProductList.aspx?act=del&id=" + IdOf(browser.Get("Admins/ProductList.aspx"), "产品删一")));
+            browser.Get("Admins/ProductList.aspx?act=del&id=" + IdOf(browser.Get("Admins/ProductList.aspx"), "产品删一"));
+            Assert.True(File.Exists(SiteFile(pictures[0])));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/ProductList.aspx", "产品删一"));
             Assert.False(File.Exists(SiteFile(pictures[0])) || File.Exists(SiteFile(pictures[1])));
 
             pictures = AddProduct("PT6-D2", "产品删选", "PT6A");
@@ -324,6 +330,13 @@ namespace BackEnd.Tests
             fields["btn_Save"] = "保存";
             Assert.Contains(saved, browser.Post(path, page, fields));
             return Regex.Matches(page, "<img src=\"\\.\\./(uploadfiles/[^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        /// <summary>按该行的“删除”（回发）</summary>
+        private string DeleteOne(string listPath, string name)
+        {
+            string list = browser.Get(listPath);
+            return browser.Post(listPath, list, new Dictionary<string, string> { { "__EVENTTARGET", RowOf(list, name) + "$lbtDel" }, { "__EVENTARGUMENT", "" } });
         }
 
         /// <summary>勾选该行并按“删除选中”</summary>

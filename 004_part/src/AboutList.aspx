@@ -26,7 +26,7 @@
             <td><input type="text" id="txtClickNumber" runat="server" size="5" value='<%# Eval("ClickNumber") %>' /></td>
             <td><%# Eval("UpdateTime") %></td>
             <td><a href='AboutAEdit.aspx?act=edit&amp;id=<%# Eval("Id") %>'>修改</a> |
-                <a href='AboutList.aspx?act=del&amp;id=<%# Eval("Id") %>' onclick="return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');">删除</a></td>
+                <asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command" OnClientClick="return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');">删除</asp:LinkButton></td>
         </tr>
             </ItemTemplate>
         </asp:Repeater>

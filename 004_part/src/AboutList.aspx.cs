@@ -71,8 +71,8 @@ public partial class Admins_AboutList : System.Web.UI.Page
     }
 
     /// <summary>
-    /// The rights check runs on every request, postbacks included, before any query-string action
-    /// is carried out.
+    /// The rights check runs on every request, postbacks included. A single row is deleted only
+    /// through its delete button's postback, never from the query string.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -84,20 +84,17 @@ public partial class Admins_AboutList : System.Web.UI.Page
             VSId = PublicClass.GetQueryString("id");
             VSAboutNameCH = txtAboutNameCH.Text = PublicClass.GetQueryString("an");
 
-            // "del" deletes the row given by id and then still binds the list. Any other act
-            // value, empty included, just binds the list.
-            switch (VSAct.ToLower())
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-                default:
-                    break;
-            }
             BindList();
         }
     }
 
+    /// <summary>
+    /// 删除单个（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
+    }
 
 
 

@@ -17,6 +17,7 @@
         <tr><td>名称（英文）：</td><td><asp:TextBox ID="txtClassNameUS" runat="server" MaxLength="50" /></td></tr>
         <tr><td>启用：</td><td><asp:CheckBox ID="chkWorking" runat="server" Checked="true" /></td></tr>
         <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="保存" OnClick="btnSave_Click" />
+            <asp:Button ID="btnDel" runat="server" Text="删除" Visible="false" OnClick="btnDel_Click" />
             <a href="ClassifyList.aspx">返回列表</a></td></tr>
     </table>
     </form>

@@ -52,7 +52,11 @@ public partial class Admins_Classify : System.Web.UI.Page
             }
             else if (act.Equals("del"))
             {
-                Del(classid);
+                //显示该分类，按删除按钮回发后才删除
+                UCClassify1.Bind(classid);
+                this.BindOne(classid);
+                btnSave.Visible = false;
+                btnDel.Visible = true;
             }
             else
             {
@@ -60,6 +64,10 @@ public partial class Admins_Classify : System.Web.UI.Page
                 UCClassify1.Bind(null);
             }
         }
+    }
+    protected void btnDel_Click(object sender, EventArgs e)
+    {
+        Del(hdClassId.Value);
     }
     protected void btnSave_Click(object sender, EventArgs e)
     {

@@ -17,7 +17,7 @@
                     <td><img src='../<%# Eval("MaxPic") %>' alt="" height="40" /></td>
                     <td><a href='FlashAEdit.aspx?act=edit&amp;id=<%# Eval("Id") %>'><%# Eval("DescriptionCN") %></a></td>
                     <td><%# Eval("LinkUrl") %></td>
-                    <td><a href='FlashList.aspx?act=del&amp;id=<%# Eval("Id") %>' onclick="return confirm('确定删除？');">删除</a></td>
+                    <td><asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command" OnClientClick="return confirm('确定删除？');">删除</asp:LinkButton></td>
                 </tr>
             </ItemTemplate>
         </asp:Repeater>

@@ -74,14 +74,15 @@ public partial class Admins_FlashList : System.Web.UI.Page
             VSAct = PublicClass.GetQueryString("act");
             VSId = PublicClass.GetQueryString("id");
 
-            switch (VSAct)
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
             BindList();
         }
+    }
+    /// <summary>
+    /// 删除一行（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
     }
     /// <summary>
     /// 删除选中的

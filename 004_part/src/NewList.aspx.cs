@@ -17,8 +17,8 @@ using OBNERIO.DALOleDbServer;
 public partial class Admins_NewList : System.Web.UI.Page
 {
     /// <summary>
-    /// News list page: filters by type, source and title, deletes one row through act=del in the
-    /// query string, and lets checked rows be deleted or have their sort order and click count
+    /// News list page: filters by type, source and title, deletes one row through its delete
+    /// button's postback, and lets checked rows be deleted or have their sort order and click count
     /// changed.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
@@ -35,15 +35,6 @@ public partial class Admins_NewList : System.Web.UI.Page
             VSType = OBNERIO.Common.PublicClass.GetQueryString("type");
             VSSource = OBNERIO.Common.PublicClass.GetQueryString("source");
 
-            // A "del" action deletes before the list is bound, so the list shown never has the
-            // deleted item in it.
-            switch (VSAct.ToLower())
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
-
             // The list is bound only on first load; the bulk buttons read the checkboxes and text
             // boxes that were posted back from this binding.
             BindList();
@@ -51,6 +42,14 @@ public partial class Admins_NewList : System.Web.UI.Page
             ddlNewsType.Bind(VSType);
             ddlSource.Bind(VSSource);
         }
+    }
+
+    /// <summary>
+    /// 删除单条（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
     }
 
     protected void btn_Del_Click(object sender, EventArgs e)

@@ -25,7 +25,7 @@
                     <td><%# Eval("ClassNameCN") %></td>
                     <td><input type="text" id="txtOrderSort" runat="server" value='<%# Eval("OrderSort") %>' size="5" /></td>
                     <td><input type="text" id="txtClickNumber" runat="server" value='<%# Eval("ClickNumber") %>' size="5" /></td>
-                    <td><a href='ProductList.aspx?act=del&amp;id=<%# Eval("Id") %>' onclick="return confirm('确定删除？');">删除</a></td>
+                    <td><asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command" OnClientClick="return confirm('确定删除？');">删除</asp:LinkButton></td>
                 </tr>
             </ItemTemplate>
         </asp:Repeater>

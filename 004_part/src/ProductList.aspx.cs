@@ -116,12 +116,6 @@ public partial class Admins_ProductList : System.Web.UI.Page
             VSProductNo = txtProductNo.Text = PublicClass.GetQueryString("no");
             VSProductName = txtProductNameCN.Text = PublicClass.GetQueryString("name");
 
-            switch (VSAct)
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
             BindList();
             UCClassify1.Bind(VSClass);
         }
@@ -260,6 +254,13 @@ public partial class Admins_ProductList : System.Web.UI.Page
     #endregion
 
     #region  事件处理
+    /// <summary>
+    /// 删除单条（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
+    }
     /// <summary>
     /// 批量删除
     /// </summary>

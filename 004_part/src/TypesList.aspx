@@ -20,7 +20,7 @@
             <td><%# Eval("TypeNameUS") %></td>
             <td><input type="text" id="txtOrderSort" runat="server" size="5" value='<%# Eval("OrderSort") %>' /></td>
             <td><a href='Types.aspx?act=edit&amp;id=<%# Eval("Id") %>&amp;belong=<%# Eval("Belong") %>'>修改</a> |
-                <a href='TypesList.aspx?act=del&amp;id=<%# Eval("Id") %>&amp;belong=<%# Eval("Belong") %>' onclick="return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');">删除</a></td>
+                <asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command" OnClientClick="return confirm('确定要执行该删除操作吗？删除后将不可以恢复！');">删除</asp:LinkButton></td>
         </tr>
             </ItemTemplate>
         </asp:Repeater>

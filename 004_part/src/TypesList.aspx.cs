@@ -102,14 +102,15 @@ public partial class Admins_TypesList : System.Web.UI.Page
             VSId = PublicClass.GetQueryString("id");
             VSBelong = PublicClass.GetQueryString("belong");
             VSName = PublicClass.GetQueryString("name");
-            switch (VSAct.ToLower())
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
             this.BindList();
         }
+    }
+    /// <summary>
+    /// 删除单个（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
     }
     protected void btn_Del_Click(object sender, EventArgs e)
     {
