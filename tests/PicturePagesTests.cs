@@ -150,7 +150,11 @@ namespace BackEnd.Tests
             Assert.Contains("新闻筛选二", found);
             Assert.DoesNotContain("新闻筛选一", found);
             Assert.Contains("新闻筛选一", browser.Get("Admins/NewList.aspx?type=" + TypeId("测类甲")));
-            Assert.DoesNotContain("新闻筛选一", browser.Get("Admins/NewList.aspx?source=" + TypeId("测源乙")));
+            string source = TypeId("测源乙"), bySource = browser.Get("Admins/NewList.aspx?source=" + source);
+            Assert.DoesNotContain("新闻筛选一", bySource);
+            // 批量操作后回到同一来源的列表
+            Assert.Contains("window.location.href='NewList.aspx?type=&source=" + source + "&title=&'", browser.Post("Admins/NewList.aspx?source=" + source,
+                bySource, new Dictionary<string, string> { { "btn_Sort", "更新排序" } }));
         }
 
         [Fact]

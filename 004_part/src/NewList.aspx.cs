@@ -77,7 +77,7 @@ public partial class Admins_NewList : System.Web.UI.Page
             }
             if (i > 0)
             {
-                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
@@ -126,7 +126,7 @@ public partial class Admins_NewList : System.Web.UI.Page
     
             // The success message is shown even when single updates failed; those failures are
             // only written to the info log.
-            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新点击量！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新点击量！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
         }
         catch (Exception _e)
         {
@@ -152,7 +152,7 @@ public partial class Admins_NewList : System.Web.UI.Page
                 }
             }
 
-            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新排序！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新排序！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
         }
         catch (Exception _e)
         {
@@ -297,7 +297,7 @@ public partial class Admins_NewList : System.Web.UI.Page
             {
                 // This shows 20 rows per page. VSPage is the raw "page" query value, and the total
                 // count is the full row count of the table.
-                MyPage.Text = PageClass.BindPage(RepList, _dt, _dt.Rows.Count, 20, VSPage, 0, "NewList.aspx?type=" + VSType +  "&title=" + VSTitle + "&");
+                MyPage.Text = PageClass.BindPage(RepList, _dt, _dt.Rows.Count, 20, VSPage, 0, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
@@ -346,9 +346,7 @@ public partial class Admins_NewList : System.Web.UI.Page
         {
             if (Del(_Id) > 0)
             {
-                // This redirect keeps only the title filter, so type and source are reset after a
-                // single delete.
-                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?title=" + VSTitle + "&");
+                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
