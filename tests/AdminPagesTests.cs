@@ -270,8 +270,10 @@ namespace BackEnd.Tests
         {
             Assert.Contains("alert('添加成功！')", AddClass("电子产品", "Electronics", true));
             Assert.Contains("alert('添加成功！')", AddClass("停用分类", "Disabled", false));
+            AddClass("灯具<LED>", "Lamps", true);
             string tree = admin.Get("Admins/ClassifyList.aspx");
             Assert.Contains("openfolder.gif align=absmiddle />电子产品<", tree);
+            Assert.Contains(">灯具&lt;LED&gt;<", tree);
             Assert.Contains("停用分类", tree);
             string select = Regex.Match(admin.Get("Admins/Classify.aspx?act=add"), "<select name=\"UCClassify1\\$DropDownList1\".*?</select>", RegexOptions.Singleline).Value;
             Assert.Contains(">电子产品<", select);

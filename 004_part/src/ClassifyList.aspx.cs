@@ -60,7 +60,7 @@ public partial class Admins_ClassifyList : System.Web.UI.Page
                     }
                     strb.Append("<tr class=\"tr1\" onmouseover=\"this.className='tr2'\" onmouseout=\"this.className='tr1'\">");
                     strb.Append("<td style=\"padding-left:50px;\">" + openfolder
-                        + dr["ClassNameCN"].ToString().Trim() + "</td>");
+                        + HttpUtility.HtmlEncode(dr["ClassNameCN"].ToString().Trim()) + "</td>");
                     strb.Append("<td align=\"center\"><a href='Classify.aspx?act=edit&classid="
                         + dr["ClassId"].ToString().Trim()
                         + "'>修改</a> | <a href=\"Classify.aspx?act=del&classid="

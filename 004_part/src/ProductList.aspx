@@ -22,7 +22,7 @@
                     <td><img src='../<%# Eval("MinPic") %>' alt="" height="40" /></td>
                     <td><%# Eval("ProductNo") %></td>
                     <td><a href='Product.aspx?act=edit&amp;id=<%# Eval("Id") %>'><%# Eval("ProductNameCN") %></a></td>
-                    <td><%# Eval("ClassNameCN") %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("ClassNameCN")) %></td>
                     <td><input type="text" id="txtOrderSort" runat="server" value='<%# Eval("OrderSort") %>' size="5" /></td>
                     <td><input type="text" id="txtClickNumber" runat="server" value='<%# Eval("ClickNumber") %>' size="5" /></td>
                     <td><asp:LinkButton ID="lbtDel" runat="server" CommandArgument='<%# Eval("Id") %>' OnCommand="lbtDel_Command" OnClientClick="return confirm('确定删除？');">删除</asp:LinkButton></td>
