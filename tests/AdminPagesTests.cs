@@ -100,6 +100,9 @@ namespace BackEnd.Tests
             Assert.Equal("5", Value(Row(list, "排序甲"), "txtOrderSort"));
             Assert.Equal("77", Value(Row(list, "排序甲"), "txtClickNumber"));
             Assert.Equal("0", Value(Row(list, "排序乙"), "txtOrderSort"));
+            f[Name(row, "txtClickNumber")] = "0";
+            admin.Post(AboutPath("排序"), list, f);
+            Assert.Equal("0", Value(Row(admin.Get(AboutPath("排序")), "排序甲"), "txtClickNumber"));
         }
 
         [Fact]

@@ -362,6 +362,10 @@ namespace BackEnd.Tests
             list = browser.Get(listPath);
             Assert.Equal("7", Value(list, RowOf(list, name) + "$txtOrderSort"));
             Assert.Equal("55", Value(list, RowOf(list, name) + "$txtClickNumber"));
+            browser.Post(listPath, list, new Dictionary<string, string>
+                { { RowOf(list, name) + "$fId", "on" }, { RowOf(list, name) + "$txtClickNumber", "0" }, { "btn_ClickNumber", "更新点击量" } });
+            list = browser.Get(listPath);
+            Assert.Equal("0", Value(list, RowOf(list, name) + "$txtClickNumber"));
         }
 
         /// <summary>以 multipart/form-data 回发页面表单（含隐藏字段），附一个文件并按“上传”</summary>

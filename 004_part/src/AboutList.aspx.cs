@@ -337,11 +337,10 @@ public partial class Admins_AboutList : System.Web.UI.Page
     /// </summary>
     private void UpdateNumber(string _Id, string _num)
     {
-        // The same default applies to click counts, so a click count of 0 cannot be set from here;
-        // it becomes 1000.
-        if (!PublicClass.IsNumber(_num) || int.Parse(_num) == 0)
+        // A click count that is not a number is saved as 1, as on the edit pages; 0 is kept.
+        if (!PublicClass.IsNumber(_num))
         {
-            _num = "1000";
+            _num = "1";
         }
 
         AboutsModel _model = new AboutsModel();

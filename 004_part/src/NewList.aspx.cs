@@ -398,11 +398,10 @@ public partial class Admins_NewList : System.Web.UI.Page
     /// <param name="_num"></param>
     private void UpdateNumber(string _Id, string _num)
     {
-        // Same fallback as UpdateSort: a click count of 0 or one that is not a number is saved as
-        // 1000, not 0.
-        if (!PublicClass.IsNumber(_num) || int.Parse(_num) == 0)
+        // A click count that is not a number is saved as 1, as on the edit page; 0 is kept.
+        if (!PublicClass.IsNumber(_num))
         {
-            _num = "1000";
+            _num = "1";
         }
 
         NewsModel _model = new NewsModel();

@@ -236,10 +236,9 @@ public partial class Admins_ProductList : System.Web.UI.Page
     /// <param name="_num"></param>
     private void UpdateNumber(string _Id, string _num)
     {
-        if (!PublicClass.IsNumber(_num) ||
-           int.Parse(_num) == 0)
+        if (!PublicClass.IsNumber(_num))
         {
-            _num = "1000";
+            _num = "1";
         }
         OBNERIO.Model.ProductsModel model = new OBNERIO.Model.ProductsModel();
         OBNERIO.DALOleDbServer.ProductsObj.FileterSql filters = new OBNERIO.DALOleDbServer.ProductsObj.FileterSql();
