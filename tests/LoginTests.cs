@@ -23,7 +23,11 @@ namespace BackEnd.Tests
             Assert.Contains("name=\"leftframe\" src=\"Left.aspx\"", index);
             Assert.Contains("disleft(1)", browser.Get("Admins/Top.aspx"));
 
-            browser.Post("Admins/Index.aspx", index, new Dictionary<string, string> { { "__EVENTTARGET", "lbtOut" } });
+            // another admin logging in meanwhile is not shown to this one
+            site.Sql("INSERT INTO Admins (UserName, AdminName, AdminPwd, AdminPurview, Working) VALUES ('另一位', 'another', '"
+                + OBNERIO.Common.PublicClass.Encrypt16("another8") + "', '2', 1)");
+            new SiteClient(site).Login("another", "another8");
+            Assert.DoesNotContain("（another）", browser.Post("Admins/Index.aspx", index, new Dictionary<string, string> { { "__EVENTTARGET", "lbtOut" } }));
             Assert.Contains("window.open('Login.aspx',target='_top')", browser.Get("Admins/Index.aspx"));
         }
 

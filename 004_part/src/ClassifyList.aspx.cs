@@ -18,7 +18,7 @@ using DALOleDbServer = OBNERIO.DALOleDbServer;
 public partial class Admins_ClassifyList : System.Web.UI.Page
 {
     ClassifyBll bll = new ClassifyBll();
-    public static string classstring = string.Empty;
+    public string classstring = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
         PowerClass.CheckAdmin("4");

@@ -12,10 +12,9 @@ using OBNERIO.Model;
 public partial class Admins_Index : System.Web.UI.Page
 {
     /// <summary>
-    /// Static, so every request in the app domain shares this one value. The last admin to load
-    /// this page overwrites it for everyone.
+    /// The admin of this request, shown in the bar; set on the first load only.
     /// </summary>
-    public static AdminsModel AModel = new AdminsModel();
+    public AdminsModel AModel = new AdminsModel();
 
     protected void Page_Load(object sender, EventArgs e)
     {

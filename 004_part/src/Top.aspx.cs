@@ -17,7 +17,7 @@ using static OBNERIO.DALOleDbServer.AdminsObj;
 
 public partial class Admins_Top : System.Web.UI.Page
 {
-    public static string menu = string.Empty;
+    public string menu = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
         menu = GetMenu();
