@@ -61,9 +61,8 @@ public partial class Admins_About : System.Web.UI.Page
 
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        // This uses the same exact, case-sensitive "edit" test, so a mixed-case act adds a new
-        // row.
-        if (!String.IsNullOrEmpty(VSId) && "edit".Equals(VSAct))
+        // The same case-insensitive "edit" test as Page_Load, so a loaded record is updated.
+        if (!String.IsNullOrEmpty(VSId) && "edit".Equals(VSAct.ToLower()))
         {
             Update();
         }

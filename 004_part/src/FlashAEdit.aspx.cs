@@ -59,13 +59,12 @@ public partial class Admins_Flash : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Update is chosen only when act is exactly "edit" (case-sensitive) and an id is present.
-    /// Otherwise it adds, so "Edit" in the query string inserts a new row even though Page_Load
-    /// matched it case-insensitively.
+    /// Update is chosen when act is "edit" in any case, as Page_Load matches it, and an id is
+    /// present. Otherwise it adds.
     /// </summary>
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        if (!String.IsNullOrEmpty(VSId) && "edit".Equals(VSAct))
+        if (!String.IsNullOrEmpty(VSId) && "edit".Equals(VSAct.ToLower()))
         {
             Update();
         }

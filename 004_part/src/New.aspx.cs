@@ -75,7 +75,7 @@ public partial class Admins_New : System.Web.UI.Page
     protected void btn_Save_Click(object sender, EventArgs e)
     {
         if (!string.IsNullOrEmpty(VSId) &&
-            "edit".Equals(VSAct))
+            "edit".Equals(VSAct.ToLower()))
         {
             Update();
         }

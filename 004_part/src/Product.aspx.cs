@@ -33,10 +33,9 @@ public partial class Admins_Product : System.Web.UI.Page
             {
                 case "add":
                 default:
-                    // The default product number is "N" plus a timestamp with hh (12-hour clock),
-                    // so 1 AM and 1 PM on the same day give the same text. Example: 14:05:09
-                    // becomes "...020509".
-                    txtProductNo.Text = "N" + System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                    // The default product number is "N" plus a timestamp with HH (24-hour clock).
+                    // Example: 14:05:09 becomes "...140509".
+                    txtProductNo.Text = "N" + System.DateTime.Now.ToString("yyyyMMddHHmmss");
                     UCClassify1.Bind(null);
                     break;
                 case "edit":

@@ -112,7 +112,7 @@ public partial class Admins_Types : System.Web.UI.Page
     /// </summary>
     protected void btn_Save_Click(object sender, EventArgs e)
     {
-        if ((!string.IsNullOrEmpty(VSId)) && "edit".Equals(VSAct))
+        if ((!string.IsNullOrEmpty(VSId)) && "edit".Equals(VSAct.ToLower()))
         {
             Update();
         }
