@@ -130,16 +130,20 @@ namespace BackEnd.Tests
             });
         }
 
-        /// <summary>Fetches a code image and reads the code off it.</summary>
+        /// <summary>Fetches code images until one can be read, as a user asks for another, and reads its code.</summary>
         public string CheckCode()
         {
-            return ReadCode(http.GetAsync(site.BaseUrl + "Admins/CheckCode.aspx").Result.Content.ReadAsByteArrayAsync().Result);
+            string code = null;
+            while (code == null)
+                code = ReadCode(http.GetAsync(site.BaseUrl + "Admins/CheckCode.aspx").Result.Content.ReadAsByteArrayAsync().Result);
+            return code;
         }
 
         /// <summary>
         /// Reads the code as CheckCode.aspx draws it (dark blue, sans-serif 12 bold at 2,2, over silver
         /// lines): left to right, the character whose drawing, after the ones read, matches the image's
-        /// dark-blue pixels best.
+        /// dark-blue pixels best. Null where a user could not read it either: the code runs off the
+        /// image, or its drawing does not match the image.
         /// </summary>
         public static string ReadCode(byte[] gif)
         {
@@ -147,26 +151,36 @@ namespace BackEnd.Tests
             using (Bitmap b = new Bitmap(new MemoryStream(gif))) image = Ink(b);
             string code = "";
             for (int n = 0; n < 4; n++)
-                code = "23456789ABCDEFGHJKLMNPQRSTUVWXYZ".Select(c => code + c).OrderBy(text => Mismatch(image, text)).First();
-            return code;
+                code = "23456789ABCDEFGHJKLMNPQRSTUVWXYZ".Select(c => code + c).OrderBy(text => Mismatch(image, Draw(text), false)).First();
+            bool[,] drawn = Draw(code);
+            return Right(drawn) < 58 && Mismatch(image, drawn, true) < 80 ? code : null;
         }
 
-        /// <summary>The pixels that differ between the image and the text drawn alone, up to the text's right edge.</summary>
-        private static int Mismatch(bool[,] image, string text)
+        /// <summary>The pixels that differ between the image and a drawing, up to the drawing's right edge or over all.</summary>
+        private static int Mismatch(bool[,] image, bool[,] drawn, bool all)
         {
-            bool[,] drawn;
+            int right = all ? 59 : Right(drawn), count = 0;
+            for (int x = 0; x <= right; x++) for (int y = 0; y < 22; y++) if (drawn[x, y] != image[x, y]) count++;
+            return count;
+        }
+
+        private static int Right(bool[,] drawn)
+        {
+            int right = 0;
+            for (int x = 0; x < 60; x++) for (int y = 0; y < 22; y++) if (drawn[x, y]) right = x;
+            return right;
+        }
+
+        private static bool[,] Draw(string text)
+        {
             using (Bitmap b = new Bitmap(60, 22))
             using (Graphics g = Graphics.FromImage(b))
             using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
             {
                 g.Clear(Color.White);
                 g.DrawString(text, font, Brushes.DarkBlue, 2, 2);
-                drawn = Ink(b);
+                return Ink(b);
             }
-            int right = 0, count = 0;
-            for (int x = 0; x < 60; x++) for (int y = 0; y < 22; y++) if (drawn[x, y]) right = x;
-            for (int x = 0; x <= right; x++) for (int y = 0; y < 22; y++) if (drawn[x, y] != image[x, y]) count++;
-            return count;
         }
 
         private static bool[,] Ink(Bitmap b)
