@@ -63,9 +63,12 @@ namespace BackEnd.Tests
         public void About_DeleteOne()
         {
             AddAbout("待删除页", "ToDelete");
-            string id = Id(Row(admin.Get(AboutPath("待删除页")), "待删除页"));
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/AboutList.aspx?act=del&id=" + id));
+            string list = admin.Get(AboutPath("待删除页"));
+            admin.Get("Admins/AboutList.aspx?act=del&id=" + Id(Row(list, "待删除页")));
+            Assert.Contains("待删除页", admin.Get(AboutPath("待删除页")));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow(AboutPath("待删除页"), list, "待删除页"));
             Assert.Contains("暂无数据！", admin.Get(AboutPath("待删除页")));
+            Assert.Contains("alert('删除失败！')", DeleteRow(AboutPath("待删除页"), list, "待删除页"));
         }
 
         [Fact]
@@ -97,6 +100,9 @@ namespace BackEnd.Tests
             Assert.Equal("5", Value(Row(list, "排序甲"), "txtOrderSort"));
             Assert.Equal("77", Value(Row(list, "排序甲"), "txtClickNumber"));
             Assert.Equal("0", Value(Row(list, "排序乙"), "txtOrderSort"));
+            f[Name(row, "txtClickNumber")] = "0";
+            admin.Post(AboutPath("排序"), list, f);
+            Assert.Equal("0", Value(Row(admin.Get(AboutPath("排序")), "排序甲"), "txtClickNumber"));
         }
 
         [Fact]
@@ -105,7 +111,6 @@ namespace BackEnd.Tests
             Assert.Contains("alert('信息名称不能为空！')", AddAbout("", "No Chinese"));
             Assert.Contains("alert('信息名称不能为空！')", AddAbout("无英文名", ""));
             Assert.Contains("alert('没有找到相关信息！')", admin.Get("Admins/AboutAEdit.aspx?act=edit&id=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/AboutList.aspx?act=del&id=99999"));
             Assert.Contains("alert('删除失败！')", admin.Post("Admins/AboutList.aspx", Fields("btnDel", "删除选中")));
         }
         #endregion
@@ -145,7 +150,9 @@ namespace BackEnd.Tests
             AddAdmin("王五", "wangwu", "wangwu12", "2");
             AddAdmin("赵六", "zhaoliu", "zhaoliu1", "2");
             string list = admin.Get("Admins/AdminsList.aspx");
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/AdminsList.aspx?act=del&Id=" + Id(Row(list, ">wangwu<"))));
+            admin.Get("Admins/AdminsList.aspx?act=del&Id=" + Id(Row(list, ">wangwu<")));
+            Assert.Contains(">wangwu<", admin.Get("Admins/AdminsList.aspx"));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow("Admins/AdminsList.aspx", list, ">wangwu<"));
             Dictionary<string, string> f = Check(list, ">zhaoliu<");
             f["btnDel"] = "删除选中";
             Assert.Contains("alert('删除成功！')", admin.Post("Admins/AdminsList.aspx", list, f));
@@ -183,7 +190,7 @@ namespace BackEnd.Tests
             AddAdmin("只管关于", "aboutonly", "about123", "2");
             SiteClient limited = LoginAs("aboutonly", "about123");
             Assert.Contains("暂无数据！", limited.Get(AboutPath("不存在的名称")));
-            foreach (string page in new[] { "Admins.aspx?act=add", "Admins.aspx?act=edit&id=1", "SiteInfo.aspx", "TypesList.aspx?belong=1", "ClassifyList.aspx" })
+            foreach (string page in new[] { "AdminsList.aspx", "Admins.aspx?act=add", "Admins.aspx?act=edit&id=1", "SiteInfo.aspx", "TypesList.aspx?belong=1", "ClassifyList.aspx" })
                 Assert.Contains("没有管理权限", limited.Get("Admins/" + page));
         }
         #endregion
@@ -219,7 +226,10 @@ namespace BackEnd.Tests
         {
             AddType("2", "来源甲", "A"); AddType("2", "来源乙", "B");
             string list = admin.Get(TypesPath("2"));
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/TypesList.aspx?act=del&belong=2&id=" + Id(Row(list, ">来源甲<"))));
+            admin.Get("Admins/TypesList.aspx?act=del&belong=2&id=" + Id(Row(list, ">来源甲<")));
+            Assert.Contains("来源甲", admin.Get(TypesPath("2")));  // a link deletes nothing
+            Assert.Contains("alert('删除成功！')", DeleteRow(TypesPath("2"), list, ">来源甲<"));
+            Assert.Contains("alert('删除失败！')", DeleteRow(TypesPath("2"), list, ">来源甲<"));
             Dictionary<string, string> f = Check(list, ">来源乙<");
             f["btnDel"] = "删除选中";
             Assert.Contains("alert('删除成功！')", admin.Post(TypesPath("2"), list, f));
@@ -263,8 +273,10 @@ namespace BackEnd.Tests
         {
             Assert.Contains("alert('添加成功！')", AddClass("电子产品", "Electronics", true));
             Assert.Contains("alert('添加成功！')", AddClass("停用分类", "Disabled", false));
+            AddClass("灯具<LED>", "Lamps", true);
             string tree = admin.Get("Admins/ClassifyList.aspx");
             Assert.Contains("openfolder.gif align=absmiddle />电子产品<", tree);
+            Assert.Contains(">灯具&lt;LED&gt;<", tree);
             Assert.Contains("停用分类", tree);
             string select = Regex.Match(admin.Get("Admins/Classify.aspx?act=add"), "<select name=\"UCClassify1\\$DropDownList1\".*?</select>", RegexOptions.Singleline).Value;
             Assert.Contains(">电子产品<", select);
@@ -290,17 +302,21 @@ namespace BackEnd.Tests
         public void Classify_Delete()
         {
             AddClass("待删分类", "ToDelete", true);
-            Assert.Contains("alert('删除成功！')", admin.Get("Admins/Classify.aspx?act=del&classid=" + ClassId("待删分类")));
+            string path = "Admins/Classify.aspx?act=del&classid=" + ClassId("待删分类");
+            string form = admin.Get(path);  // the link shows the category and its delete button
+            Assert.Contains("value=\"ToDelete\"", form);
+            Assert.Contains("待删分类", admin.Get("Admins/ClassifyList.aspx"));
+            Dictionary<string, string> f = Fields("hdfId", Hidden(form, "hdfId"), "hdClassId", Hidden(form, "hdClassId"), "btnDel", "删除");
+            Assert.Contains("alert('删除成功！')", admin.Post(path, form, f));
             Assert.DoesNotContain("待删分类", admin.Get("Admins/ClassifyList.aspx"));
+            Assert.Contains("alert('删除失败！')", admin.Post(path, form, f));
         }
 
         [Fact]
         public void TypesAndClassify_Errors_MissingRows()
         {
             Assert.Contains("alert('没有找到相关信息！')", admin.Get("Admins/Types.aspx?act=edit&belong=1&id=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/TypesList.aspx?act=del&belong=1&id=99999"));
             Assert.Contains("alert('不存在或已删除！')", admin.Get("Admins/Classify.aspx?act=edit&classid=99999"));
-            Assert.Contains("alert('删除失败！')", admin.Get("Admins/Classify.aspx?act=del&classid=99999"));
         }
         #endregion
 
@@ -359,6 +375,12 @@ namespace BackEnd.Tests
         private static string Row(string page, string text)
         {
             return Regex.Split(page, "<tr").Skip(1).First(r => r.Contains(text));
+        }
+
+        /// <summary>Presses a row's delete button: the list page last read from path posted back as the button does.</summary>
+        private string DeleteRow(string path, string page, string text)
+        {
+            return admin.Post(path, page, Fields("__EVENTTARGET", Regex.Match(Row(page, text), "__doPostBack\\(&#39;([^&]+)&#39;").Groups[1].Value, "__EVENTARGUMENT", ""));
         }
 
         private static string Id(string row) { return Regex.Match(row, "type=\"checkbox\" value=\"(\\d+)\"").Groups[1].Value; }

@@ -90,7 +90,9 @@ namespace BackEnd.Tests
         public void Banner_DeleteOneAndChecked_RemovesRowsAndPictures()
         {
             string picture = AddBanner("横幅删一");
-            Assert.Contains("删除成功！", browser.Get("Admins/FlashList.aspx?act=del&id=" + IdOf(browser.Get("Admins/FlashList.aspx"), "横幅删一")));
+            browser.Get("Admins/FlashList.aspx?act=del&id=" + IdOf(browser.Get("Admins/FlashList.aspx"), "横幅删一"));
+            Assert.True(File.Exists(SiteFile(picture)));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/FlashList.aspx", "横幅删一"));
             Assert.False(File.Exists(SiteFile(picture)));
 
             picture = AddBanner("横幅删选");
@@ -151,7 +153,11 @@ namespace BackEnd.Tests
             Assert.Contains("新闻筛选二", found);
             Assert.DoesNotContain("新闻筛选一", found);
             Assert.Contains("新闻筛选一", browser.Get("Admins/NewList.aspx?type=" + TypeId("测类甲")));
-            Assert.DoesNotContain("新闻筛选一", browser.Get("Admins/NewList.aspx?source=" + TypeId("测源乙")));
+            string source = TypeId("测源乙"), bySource = browser.Get("Admins/NewList.aspx?source=" + source);
+            Assert.DoesNotContain("新闻筛选一", bySource);
+            // 批量操作后回到同一来源的列表
+            Assert.Contains("window.location.href='NewList.aspx?type=&source=" + source + "&title=&'", browser.Post("Admins/NewList.aspx?source=" + source,
+                bySource, new Dictionary<string, string> { { "btn_Sort", "更新排序" } }));
         }
 
         [Fact]
@@ -159,7 +165,9 @@ namespace BackEnd.Tests
         {
             AddNews("新闻删一", "测类甲", "测源甲");
             AddNews("新闻删选", "测类甲", "测源甲");
-            Assert.Contains("删除成功！", browser.Get("Admins/NewList.aspx?act=del&id=" + IdOf(browser.Get("Admins/NewList.aspx"), "新闻删一")));
+            browser.Get("Admins/NewList.aspx?act=del&id=" + IdOf(browser.Get("Admins/NewList.aspx"), "新闻删一"));
+            Assert.Contains("新闻删一", browser.Get("Admins/NewList.aspx"));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/NewList.aspx", "新闻删一"));
             Assert.Contains("删除成功！", DeleteChecked("Admins/NewList.aspx", "新闻删选"));
             Assert.DoesNotMatch("新闻删[一选]", browser.Get("Admins/NewList.aspx"));
         }
@@ -220,7 +228,9 @@ namespace BackEnd.Tests
         public void Product_DeleteOneAndChecked_RemovesRowsAndPictures()
         {
             string[] pictures = AddProduct("PT6-D1", "产品删一", "PT6A");
-            Assert.Contains("删除成功！", browser.Get("Admins/ProductList.aspx?act=del&id=" + IdOf(browser.Get("Admins/ProductList.aspx"), "产品删一")));
+            browser.Get("Admins/ProductList.aspx?act=del&id=" + IdOf(browser.Get("Admins/ProductList.aspx"), "产品删一"));
+            Assert.True(File.Exists(SiteFile(pictures[0])));  // 链接不删除
+            Assert.Contains("删除成功！", DeleteOne("Admins/ProductList.aspx", "产品删一"));
             Assert.False(File.Exists(SiteFile(pictures[0])) || File.Exists(SiteFile(pictures[1])));
 
             pictures = AddProduct("PT6-D2", "产品删选", "PT6A");
@@ -329,6 +339,13 @@ namespace BackEnd.Tests
             return Regex.Matches(page, "<img src=\"\\.\\./(uploadfiles/[^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
         }
 
+        /// <summary>按该行的“删除”（回发）</summary>
+        private string DeleteOne(string listPath, string name)
+        {
+            string list = browser.Get(listPath);
+            return browser.Post(listPath, list, new Dictionary<string, string> { { "__EVENTTARGET", RowOf(list, name) + "$lbtDel" }, { "__EVENTARGUMENT", "" } });
+        }
+
         /// <summary>勾选该行并按“删除选中”</summary>
         private string DeleteChecked(string listPath, string name)
         {
@@ -348,6 +365,10 @@ namespace BackEnd.Tests
             list = browser.Get(listPath);
             Assert.Equal("7", Value(list, RowOf(list, name) + "$txtOrderSort"));
             Assert.Equal("55", Value(list, RowOf(list, name) + "$txtClickNumber"));
+            browser.Post(listPath, list, new Dictionary<string, string>
+                { { RowOf(list, name) + "$fId", "on" }, { RowOf(list, name) + "$txtClickNumber", "0" }, { "btn_ClickNumber", "更新点击量" } });
+            list = browser.Get(listPath);
+            Assert.Equal("0", Value(list, RowOf(list, name) + "$txtClickNumber"));
         }
 
         /// <summary>以 multipart/form-data 回发页面表单（含隐藏字段），附一个文件并按“上传”</summary>

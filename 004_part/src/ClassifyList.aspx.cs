@@ -18,7 +18,7 @@ using DALOleDbServer = OBNERIO.DALOleDbServer;
 public partial class Admins_ClassifyList : System.Web.UI.Page
 {
     ClassifyBll bll = new ClassifyBll();
-    public static string classstring = string.Empty;
+    public string classstring = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
         PowerClass.CheckAdmin("4");
@@ -60,7 +60,7 @@ public partial class Admins_ClassifyList : System.Web.UI.Page
                     }
                     strb.Append("<tr class=\"tr1\" onmouseover=\"this.className='tr2'\" onmouseout=\"this.className='tr1'\">");
                     strb.Append("<td style=\"padding-left:50px;\">" + openfolder
-                        + dr["ClassNameCN"].ToString().Trim() + "</td>");
+                        + HttpUtility.HtmlEncode(dr["ClassNameCN"].ToString().Trim()) + "</td>");
                     strb.Append("<td align=\"center\"><a href='Classify.aspx?act=edit&classid="
                         + dr["ClassId"].ToString().Trim()
                         + "'>修改</a> | <a href=\"Classify.aspx?act=del&classid="

@@ -17,8 +17,8 @@ using OBNERIO.DALOleDbServer;
 public partial class Admins_NewList : System.Web.UI.Page
 {
     /// <summary>
-    /// News list page: filters by type, source and title, deletes one row through act=del in the
-    /// query string, and lets checked rows be deleted or have their sort order and click count
+    /// News list page: filters by type, source and title, deletes one row through its delete
+    /// button's postback, and lets checked rows be deleted or have their sort order and click count
     /// changed.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
@@ -35,15 +35,6 @@ public partial class Admins_NewList : System.Web.UI.Page
             VSType = OBNERIO.Common.PublicClass.GetQueryString("type");
             VSSource = OBNERIO.Common.PublicClass.GetQueryString("source");
 
-            // A "del" action deletes before the list is bound, so the list shown never has the
-            // deleted item in it.
-            switch (VSAct.ToLower())
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
-
             // The list is bound only on first load; the bulk buttons read the checkboxes and text
             // boxes that were posted back from this binding.
             BindList();
@@ -51,6 +42,14 @@ public partial class Admins_NewList : System.Web.UI.Page
             ddlNewsType.Bind(VSType);
             ddlSource.Bind(VSSource);
         }
+    }
+
+    /// <summary>
+    /// 删除单条（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
     }
 
     protected void btn_Del_Click(object sender, EventArgs e)
@@ -78,7 +77,7 @@ public partial class Admins_NewList : System.Web.UI.Page
             }
             if (i > 0)
             {
-                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
@@ -127,7 +126,7 @@ public partial class Admins_NewList : System.Web.UI.Page
     
             // The success message is shown even when single updates failed; those failures are
             // only written to the info log.
-            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新点击量！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新点击量！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
         }
         catch (Exception _e)
         {
@@ -153,7 +152,7 @@ public partial class Admins_NewList : System.Web.UI.Page
                 }
             }
 
-            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新排序！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&title=" + VSTitle + "&");
+            DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新排序！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
         }
         catch (Exception _e)
         {
@@ -298,7 +297,7 @@ public partial class Admins_NewList : System.Web.UI.Page
             {
                 // This shows 20 rows per page. VSPage is the raw "page" query value, and the total
                 // count is the full row count of the table.
-                MyPage.Text = PageClass.BindPage(RepList, _dt, _dt.Rows.Count, 20, VSPage, 0, "NewList.aspx?type=" + VSType +  "&title=" + VSTitle + "&");
+                MyPage.Text = PageClass.BindPage(RepList, _dt, _dt.Rows.Count, 20, VSPage, 0, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
@@ -347,9 +346,7 @@ public partial class Admins_NewList : System.Web.UI.Page
         {
             if (Del(_Id) > 0)
             {
-                // This redirect keeps only the title filter, so type and source are reset after a
-                // single delete.
-                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?title=" + VSTitle + "&");
+                DialogClass.Alart.ShowAlart(HttpContext.Current, "删除成功！", DialogClass.AlartState.Success, "NewList.aspx?type=" + VSType + "&source=" + VSSource + "&title=" + VSTitle + "&");
             }
             else
             {
@@ -401,11 +398,10 @@ public partial class Admins_NewList : System.Web.UI.Page
     /// <param name="_num"></param>
     private void UpdateNumber(string _Id, string _num)
     {
-        // Same fallback as UpdateSort: a click count of 0 or one that is not a number is saved as
-        // 1000, not 0.
-        if (!PublicClass.IsNumber(_num) || int.Parse(_num) == 0)
+        // A click count that is not a number is saved as 1, as on the edit page; 0 is kept.
+        if (!PublicClass.IsNumber(_num))
         {
-            _num = "1000";
+            _num = "1";
         }
 
         NewsModel _model = new NewsModel();

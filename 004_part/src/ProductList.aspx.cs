@@ -116,12 +116,6 @@ public partial class Admins_ProductList : System.Web.UI.Page
             VSProductNo = txtProductNo.Text = PublicClass.GetQueryString("no");
             VSProductName = txtProductNameCN.Text = PublicClass.GetQueryString("name");
 
-            switch (VSAct)
-            {
-                case "del":
-                    DelOne(VSId);
-                    break;
-            }
             BindList();
             UCClassify1.Bind(VSClass);
         }
@@ -242,10 +236,9 @@ public partial class Admins_ProductList : System.Web.UI.Page
     /// <param name="_num"></param>
     private void UpdateNumber(string _Id, string _num)
     {
-        if (!PublicClass.IsNumber(_num) ||
-           int.Parse(_num) == 0)
+        if (!PublicClass.IsNumber(_num))
         {
-            _num = "1000";
+            _num = "1";
         }
         OBNERIO.Model.ProductsModel model = new OBNERIO.Model.ProductsModel();
         OBNERIO.DALOleDbServer.ProductsObj.FileterSql filters = new OBNERIO.DALOleDbServer.ProductsObj.FileterSql();
@@ -260,6 +253,13 @@ public partial class Admins_ProductList : System.Web.UI.Page
     #endregion
 
     #region  事件处理
+    /// <summary>
+    /// 删除单条（回发）
+    /// </summary>
+    protected void lbtDel_Command(object sender, CommandEventArgs e)
+    {
+        DelOne(e.CommandArgument.ToString());
+    }
     /// <summary>
     /// 批量删除
     /// </summary>
