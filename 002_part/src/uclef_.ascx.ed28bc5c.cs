@@ -128,7 +128,7 @@ public class Controls_UCLeft : System.Web.UI.UserControl
             {
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    sbError.Append("<li><a href=\"ProductList.aspx?cid=" + dr["ClassId"] + "\">" + PublicClass.cutTitle(dr[UserLanguage.GetIntField("ClassName")].ToString(), 30) + "</a></li>");
+                    sbError.Append("<li><a href=\"ProductList.aspx?cid=" + dr["ClassId"] + "\">" + HttpUtility.HtmlEncode(PublicClass.cutTitle(dr[UserLanguage.GetIntField("ClassName")].ToString(), 30)) + "</a></li>");
                 }
             }
         }
