@@ -8,12 +8,13 @@ PORT := 8080
 build:
 	dotnet build BackEnd.sln -c $(CONFIG) -nologo
 
-# the runnable Web Site: libraries in bin/, 001 and 002 classes in App_Code/, controls, public root, Admins/
+# the runnable Web Site: WebSite/ as it is, libraries in bin/, 002 classes in App_Code/, controls, public root, Admins/
 site: build
 	rm -rf $(SITE)
 	mkdir -p $(SITE)/bin $(SITE)/App_Code $(SITE)/Controls $(SITE)/Admins
 	cp 010_OBNERIOBll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
-	cp 001_part/src/*.cs 002_part/src/*.cs $(SITE)/App_Code/
+	cp -r WebSite/. $(SITE)/
+	cp 002_part/src/*.cs $(SITE)/App_Code/
 	cp -r 003_part/src/. $(SITE)/
 	cp -r 004_part/src/. $(SITE)/Admins/
 	if ls 002_part/src/*.ascx >/dev/null 2>&1; then cp 002_part/src/*.ascx $(SITE)/Controls/; fi
