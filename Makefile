@@ -8,16 +8,14 @@ PORT := 8080
 build:
 	dotnet build BackEnd.sln -c $(CONFIG) -nologo
 
-# the runnable Web Site: WebSite/ as it is, libraries in bin/, 002 classes in App_Code/, controls, public root, Admins/
+# the runnable Web Site: WebSite/ as it is, libraries in bin/, public root, Admins/
 site: build
 	rm -rf $(SITE)
 	mkdir -p $(SITE)/bin $(SITE)/App_Code $(SITE)/Controls $(SITE)/Admins
 	cp 010_OBNERIOBll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
 	cp -r WebSite/. $(SITE)/
-	cp 002_part/src/*.cs $(SITE)/App_Code/
 	cp -r 003_part/src/. $(SITE)/
 	cp -r 004_part/src/. $(SITE)/Admins/
-	if ls 002_part/src/*.ascx >/dev/null 2>&1; then cp 002_part/src/*.ascx $(SITE)/Controls/; fi
 	sqlite3 $(SITE)/App_Data/backend.db < $(SITE)/App_Data/Schema.sql
 
 test: site

@@ -156,7 +156,7 @@ public class Controls_UCFileUpload : System.Web.UI.UserControl
                     {
                         string name = FileUpload1.PostedFile.FileName;
                         string[] str = name.Split('.');
-                        string ex = str[str.Length - 1].ToString();//后缀名
+                        string ex = str[str.Length - 1];//后缀名
                         #region 生成相关图片路径
                         MaxPicUrl = path + "/" + FileName + "." + ex;//最大图
                         string MaxPath = Server.MapPath("..\\" + path + "\\" + FileName + "." + ex);

@@ -115,7 +115,7 @@ public class Controls_UCLeft : System.Web.UI.UserControl
    
     private string GetClassList()
     {
-        StringBuilder sbError = new StringBuilder();
+        StringBuilder sbList = new StringBuilder();
         try
         {
             ClassifyBll bll = new ClassifyBll();
@@ -128,21 +128,21 @@ public class Controls_UCLeft : System.Web.UI.UserControl
             {
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    sbError.Append("<li><a href=\"ProductList.aspx?cid=" + dr["ClassId"] + "\">" + HttpUtility.HtmlEncode(PublicClass.cutTitle(dr[UserLanguage.GetIntField("ClassName")].ToString(), 30)) + "</a></li>");
+                    sbList.Append("<li><a href=\"ProductList.aspx?cid=" + dr["ClassId"] + "\">" + HttpUtility.HtmlEncode(PublicClass.cutTitle(dr[UserLanguage.GetIntField("ClassName")].ToString(), 30)) + "</a></li>");
                 }
             }
         }
         catch (Exception ex)
         {
             LogClass.Add(LogClass.LogType.EVENT, ex.ToString(), ClassifyBll.SQL_QUERY);
-            sbError.Append("<li>" + OBNERIO.International.ResourceManager.GetString("Common_Msg_Data_ReadFaied") + "</li>");
+            sbList.Append("<li>" + OBNERIO.International.ResourceManager.GetString("Common_Msg_Data_ReadFaied") + "</li>");
         }
-        return sbError.ToString();
+        return sbList.ToString();
     }
 
     private string GetNewsTypeList()
     {
-        StringBuilder sbError = new StringBuilder();
+        StringBuilder sbList = new StringBuilder();
         try
         {
             TypesBll bll = new TypesBll();
@@ -157,16 +157,16 @@ public class Controls_UCLeft : System.Web.UI.UserControl
             {
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    sbError.Append("<li><a href=\"NewsList.aspx?nt=" + dr["Id"] + "\" title=\""+ dr[UserLanguage.GetIntField("TypeName")].ToString() +"\">" + dr[UserLanguage.GetIntField("TypeName")].ToString() + "</a></li>");
+                    sbList.Append("<li><a href=\"NewsList.aspx?nt=" + dr["Id"] + "\" title=\""+ dr[UserLanguage.GetIntField("TypeName")].ToString() +"\">" + dr[UserLanguage.GetIntField("TypeName")].ToString() + "</a></li>");
                 }
             }
         }
         catch (Exception ex)
         {
             LogClass.Add(LogClass.LogType.EVENT, ex.ToString(), TypesBll.SQL_QUERY);
-            sbError.Append("<li>" + OBNERIO.International.ResourceManager.GetString("Common_Msg_Data_ReadFaied") + "</li>");
+            sbList.Append("<li>" + OBNERIO.International.ResourceManager.GetString("Common_Msg_Data_ReadFaied") + "</li>");
         }
-        return sbError.ToString();
+        return sbList.ToString();
     }
 
     #endregion
