@@ -8,13 +8,12 @@ PORT := 8080
 build:
 	dotnet build BackEnd.sln -c $(CONFIG) -nologo
 
-# the runnable Web Site: WebSite/ as it is, libraries in bin/, Admins/, the database
+# the runnable Web Site: WebSite/ as it is, libraries in bin/, the database
 site: build
 	rm -rf $(SITE)
-	mkdir -p $(SITE)/bin $(SITE)/App_Code $(SITE)/Controls $(SITE)/Admins
+	mkdir -p $(SITE)/bin
 	cp 010_OBNERIOBll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
 	cp -r WebSite/. $(SITE)/
-	cp -r 004_part/src/. $(SITE)/Admins/
 	sqlite3 $(SITE)/App_Data/backend.db < $(SITE)/App_Data/Schema.sql
 
 test: site

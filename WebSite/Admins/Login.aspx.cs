@@ -36,7 +36,7 @@ public partial class Admins_Login : System.Web.UI.Page
             //验证码存于服务器端，比较一次即作废
             string checkCode = Session["CheckCode"].ToString();
             Session.Remove("CheckCode");
-            if (string.Compare(checkCode, verycode.Text.ToString().Trim(), true) != 0)//不区分大小写比较
+            if (string.Compare(checkCode, verycode.Text.Trim(), true) != 0)//不区分大小写比较
             {
                 Alart.ShowAlart(HttpContext.Current, "对不起，验证码错误！", AlartState.SUS, "Login.aspx");
                 return;

@@ -117,7 +117,7 @@ public partial class Admins_AboutList : System.Web.UI.Page
                     if (chk_Id.Checked)
                     {
                         //进行操作
-                        result = Del(chk_Id.Value.ToString().Trim());
+                        result = Del(chk_Id.Value.Trim());
                         // Breaking here leaves result at 0, so a partial delete is reported as a
                         // failure. If nothing is checked, result also stays 0 and the failure
                         // message shows.
@@ -173,7 +173,7 @@ public partial class Admins_AboutList : System.Web.UI.Page
                     if (chk_Id.Checked)
                     {
                         //进行操作
-                        UpdateSort(chk_Id.Value.ToString().Trim(),txt_Sort.Value.Trim());
+                        UpdateSort(chk_Id.Value.Trim(),txt_Sort.Value.Trim());
                     }
                 }
             }
@@ -208,7 +208,7 @@ public partial class Admins_AboutList : System.Web.UI.Page
                     if (chk_Id.Checked)
                     {
                         //进行操作
-                        UpdateNumber(chk_Id.Value.ToString().Trim(), txt_num.Value.Trim());
+                        UpdateNumber(chk_Id.Value.Trim(), txt_num.Value.Trim());
                     }
                 }
             }

@@ -55,7 +55,7 @@ public partial class Admins_AdminsList : System.Web.UI.Page
                 HtmlInputCheckBox fId = (HtmlInputCheckBox)ri.FindControl("fId");
                 if (fId != null && fId.Checked)
                 {
-                    count = Del(fId.Value.ToString().Trim());
+                    count = Del(fId.Value.Trim());
                     if (count == 0)
                     {
                         break;
@@ -107,19 +107,19 @@ public partial class Admins_AdminsList : System.Web.UI.Page
                     }
                     dr["MyOperation"] = str;
 
-                    string pwd = string.Empty;
-                    string[] priss = dr["AdminPurview"].ToString().Trim().Split(',');
-                    for (int i = 0; i < priss.Length; i++)
+                    string powerNames = string.Empty;
+                    string[] purviews = dr["AdminPurview"].ToString().Trim().Split(',');
+                    for (int i = 0; i < purviews.Length; i++)
                     {
                         foreach (ListItem li in lsi)
                         {
-                            if (priss[i].Trim().Equals(li.Value.Trim()))
+                            if (purviews[i].Trim().Equals(li.Value.Trim()))
                             {
-                                pwd = pwd + li.Text.Trim() + ",";
+                                powerNames = powerNames + li.Text.Trim() + ",";
                             }
                         }
                     }
-                    dr["fPower"] = pwd;
+                    dr["fPower"] = powerNames;
                 }
                 this.MyPage.Text = PageClass.BindPage(this.RepList, dt, dt.Rows.Count, 10, page, 0, "AdminsList.aspx?");
             }

@@ -43,20 +43,20 @@ public partial class Admins_ClassifyList : System.Web.UI.Page
             if (dt != null && dt.Rows.Count > 0)
             {
                 string openfolder = string.Empty;
-                string fstr = "<span style=width:{0}px;text-align:right;display:inline-block;>{1}{2}</span>";
-                string fstr1 = "<img src=images/openfolder.gif align=absmiddle />";
-                string fstr2 = "<img src=images/file.gif align=absmiddle />";
-                string fstr5 = "<img src=images/t.gif align=absmiddle />";
+                string indentFormat = "<span style=width:{0}px;text-align:right;display:inline-block;>{1}{2}</span>";
+                string folderImage = "<img src=images/openfolder.gif align=absmiddle />";
+                string fileImage = "<img src=images/file.gif align=absmiddle />";
+                string lineImage = "<img src=images/t.gif align=absmiddle />";
                 foreach (DataRow dr in dt.Rows)
                 {
                     int tj = Convert.ToInt32(dr["ClassTj"]);
                     if (tj == 1)
                     {
-                        openfolder = fstr1;
+                        openfolder = folderImage;
                     }
                     else
                     {
-                        openfolder =  string.Format(fstr,tj*20,fstr5, fstr2);
+                        openfolder =  string.Format(indentFormat,tj*20,lineImage, fileImage);
                     }
                     strb.Append("<tr class=\"tr1\" onmouseover=\"this.className='tr2'\" onmouseout=\"this.className='tr1'\">");
                     strb.Append("<td style=\"padding-left:50px;\">" + openfolder

@@ -122,7 +122,7 @@ public partial class Admins_TypesList : System.Web.UI.Page
                 HtmlInputCheckBox fId = (HtmlInputCheckBox)ri.FindControl("fId");
                 if (fId != null && fId.Checked)
                 {
-                    count = Del(fId.Value.ToString().Trim());
+                    count = Del(fId.Value.Trim());
                     if (count == 0)
                     {
                         break;
@@ -154,7 +154,7 @@ public partial class Admins_TypesList : System.Web.UI.Page
                 HtmlInputText txtOrderSort = (HtmlInputText)ri.FindControl("txtOrderSort");
                 if (fId != null && fId.Checked)
                 {
-                    UpdateSort(fId.Value.ToString().Trim(), txtOrderSort.Value.Trim());
+                    UpdateSort(fId.Value.Trim(), txtOrderSort.Value.Trim());
                 }
             }
             DialogClass.Alart.ShowAlart(HttpContext.Current, "成功更新排序！", DialogClass.AlartState.成功, ListUrl());

@@ -70,7 +70,7 @@ public partial class Admins_NewList : System.Web.UI.Page
 
                 if (_fId != null && _fId.Checked)
                 {
-                    i = Del(_fId.Value.ToString().Trim());
+                    i = Del(_fId.Value.Trim());
                     if (i == 0)
                         break;
                 }
@@ -120,7 +120,7 @@ public partial class Admins_NewList : System.Web.UI.Page
                 {
                     // Each update is separate with no transaction, so rows done before an
                     // exception stay changed.
-                    UpdateNumber(_fId.Value.ToString().Trim(), _txtClickNumber.Value.Trim());
+                    UpdateNumber(_fId.Value.Trim(), _txtClickNumber.Value.Trim());
                 }
             }
     
@@ -148,7 +148,7 @@ public partial class Admins_NewList : System.Web.UI.Page
                 _txtOrderSort = (HtmlInputText)item.FindControl("txtOrderSort");
                 if (_fId != null && _fId.Checked)
                 {
-                    UpdateSort(_fId.Value.ToString().Trim(), _txtOrderSort.Value.Trim());
+                    UpdateSort(_fId.Value.Trim(), _txtOrderSort.Value.Trim());
                 }
             }
 

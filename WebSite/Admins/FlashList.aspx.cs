@@ -98,10 +98,10 @@ public partial class Admins_FlashList : System.Web.UI.Page
                 HtmlInputCheckBox cbx = (HtmlInputCheckBox)item.FindControl("fId");
                 if (cbx != null && cbx.Checked)
                 {
-                    iResult = Del(cbx.Value.ToString().Trim());
+                    iResult = Del(cbx.Value.Trim());
                     if (iResult < 1)
                     {
-                        LogClass.Add(LogClass.LogType.Operation, "ID：[" + cbx.Value.ToString().Trim() + "] 删除失败！", FlashBll.SQL_DEL);
+                        LogClass.Add(LogClass.LogType.Operation, "ID：[" + cbx.Value.Trim() + "] 删除失败！", FlashBll.SQL_DEL);
                         break;
                     }
                 }

@@ -282,7 +282,7 @@ public partial class Admins_Admins : System.Web.UI.Page
 
             if (txtAdminPwd.Text.Trim() == "")
             {
-                model.AdminPwd = hffPwd.Value.ToString().Trim();
+                model.AdminPwd = hffPwd.Value.Trim();
             }
             else
             {

@@ -130,14 +130,14 @@ public partial class Admins_ProductList : System.Web.UI.Page
     {
         try
         {
-            OBNERIO.DALOleDbServer.ProductsObj.FileterSql fileter = new OBNERIO.DALOleDbServer.ProductsObj.FileterSql();
-            fileter.ClassList = VSClass;
-            fileter.model.ProductNo = VSProductNo;
-            fileter.model.ProductNameCN = VSProductName;
-            fileter.OrderByField = new string[] { "Id" };
-            fileter.OrderBySort = EnumClass.OrderByEnum.DESC.ToString();
+            OBNERIO.DALOleDbServer.ProductsObj.FileterSql filter = new OBNERIO.DALOleDbServer.ProductsObj.FileterSql();
+            filter.ClassList = VSClass;
+            filter.model.ProductNo = VSProductNo;
+            filter.model.ProductNameCN = VSProductName;
+            filter.OrderByField = new string[] { "Id" };
+            filter.OrderBySort = EnumClass.OrderByEnum.DESC.ToString();
 
-            OBNERIO.DALOleDbServer.DBFilters.IFilter = fileter;
+            OBNERIO.DALOleDbServer.DBFilters.IFilter = filter;
             DataTable myTable = bll.GetList(ProductsBll.SQL_VIEW_QUERY);
             if (myTable != null && myTable.Rows.Count > 0)
             {
@@ -273,10 +273,10 @@ public partial class Admins_ProductList : System.Web.UI.Page
                 HtmlInputCheckBox cb = (HtmlInputCheckBox)RepList.Items[i].FindControl("fId");
                 if (cb != null && cb.Checked)
                 {
-                    lsNum = Del(cb.Value.ToString().Trim());
+                    lsNum = Del(cb.Value.Trim());
                     if (lsNum < 1)
                     {
-                        LogClass.Add(LogClass.LogType.警告, "产品ID：[" + cb.Value.ToString().Trim() + "]删除失败！", ProductsBll.SQL_DEL);
+                        LogClass.Add(LogClass.LogType.警告, "产品ID：[" + cb.Value.Trim() + "]删除失败！", ProductsBll.SQL_DEL);
                         break;
                     }
                 }
@@ -319,7 +319,7 @@ public partial class Admins_ProductList : System.Web.UI.Page
                 HtmlInputText text = (HtmlInputText)RepList.Items[i].FindControl("txtClickNumber");
                 if (cb != null && cb.Checked)
                 {
-                    UpdateNumber(cb.Value.ToString().Trim(), text.Value.Trim());
+                    UpdateNumber(cb.Value.Trim(), text.Value.Trim());
                 }
             }
             Alart.ShowAlart(HttpContext.Current, "成功更新点击量！", AlartState.SUS, "ProductList.aspx?cid=" + VSClass + "&no=" + VSProductNo + "&name=" + VSProductName + "&");
@@ -343,7 +343,7 @@ public partial class Admins_ProductList : System.Web.UI.Page
                 HtmlInputText text = (HtmlInputText)RepList.Items[i].FindControl("txtOrderSort");
                 if (cb != null && cb.Checked)
                 {
-                    UpdateSort(cb.Value.ToString().Trim(), text.Value.Trim());
+                    UpdateSort(cb.Value.Trim(), text.Value.Trim());
                 }
             }
             Alart.ShowAlart(HttpContext.Current, "成功更新排序！", AlartState.SUS, "ProductList.aspx?cid=" + VSClass + "&no=" + VSProductNo + "&name=" + VSProductName + "&");

@@ -244,13 +244,13 @@ public partial class Admins_Classify : System.Web.UI.Page
     /// <summary>
     /// 删除
     /// </summary>
-    private void Del(string belong)
+    private void Del(string classid)
     {
         try
         {
             ClassifyBll bll = new ClassifyBll();
             ClassifyObj.FileterSql fs = new ClassifyObj.FileterSql();
-            fs.ClassListLike = belong;
+            fs.ClassListLike = classid;
             DALOleDbServer.DBFilters.IFilter = fs;
             if (bll.Del(ClassifyBll.SQL_DEL) > 0)
             {
