@@ -7,11 +7,11 @@ namespace OBNERIO.Common
 {
     public static class PageClass
     {
-        public static string BindPage(string lang, Repeater repeater, DataTable table, int pagecount, int pagesize, string currentPage, int InorOut, string url)
+        public static string BindPage(string lang, Repeater repeater, DataTable table, int recordCount, int pagesize, string currentPage, int InorOut, string url)
         {
             int currentindex;
             string page = "";
-            if (pagecount > 0)
+            if (recordCount > 0)
             {
                 //分裝PagedDataSource 
                 PagedDataSource pds = new PagedDataSource();
@@ -62,13 +62,13 @@ namespace OBNERIO.Common
 
                     case "CN":
                     default:
-                        page = strPageCN(pagecount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
+                        page = strPageCN(recordCount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
                         break;
                     case "US":
-                        page = strPageUS(pagecount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
+                        page = strPageUS(recordCount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
                         break;
                     case "TW":
-                        page = strPageTW(pagecount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
+                        page = strPageTW(recordCount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
                         break;
                 }
                 return page;
@@ -80,11 +80,11 @@ namespace OBNERIO.Common
         }
 
 
-        public static string BindPage(Repeater repeater, DataTable table, int pagecount, int pagesize, string currentPage, int InorOut, string url)
+        public static string BindPage(Repeater repeater, DataTable table, int recordCount, int pagesize, string currentPage, int InorOut, string url)
         {
             int currentindex;
             string page = "";
-            if (pagecount > 0)
+            if (recordCount > 0)
             {
                 //分裝PagedDataSource 
                 PagedDataSource pds = new PagedDataSource();
@@ -131,7 +131,7 @@ namespace OBNERIO.Common
                 repeater.DataSource = pds;
                 repeater.DataBind();
 
-                page = strPageCN(pagecount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
+                page = strPageCN(recordCount, pds.PageSize, pds.PageCount, currentindex, InorOut, url);
 
                 return page;
             }
@@ -143,11 +143,11 @@ namespace OBNERIO.Common
 
         public static string strPageCN(int intCounts, int intPageSizes, int intPageCounts, int intThisPages, int InorOut, string strUrl)
         {
-            int nCounts = Convert.ToInt32(intCounts);
-            int nPageCounts = Convert.ToInt32(intPageCounts);
-            int nPageSizes = Convert.ToInt32(intPageSizes);
+            int nCounts = intCounts;
+            int nPageCounts = intPageCounts;
+            int nPageSizes = intPageSizes;
             int nPagesCountView = 10;
-            int nThispage = Convert.ToInt32(intThisPages);
+            int nThispage = intThisPages;
             int begin = 0; int middle = 0; int end = 0;
             string strPageList = null;
 
@@ -232,11 +232,11 @@ namespace OBNERIO.Common
 
         public static string strPageUS(int intCounts, int intPageSizes, int intPageCounts, int intThisPages, int InorOut, string strUrl)
         {
-            int nCounts = Convert.ToInt32(intCounts);
-            int nPageCounts = Convert.ToInt32(intPageCounts);
-            int nPageSizes = Convert.ToInt32(intPageSizes);
+            int nCounts = intCounts;
+            int nPageCounts = intPageCounts;
+            int nPageSizes = intPageSizes;
             int nPagesCountView = 10;
-            int nThispage = Convert.ToInt32(intThisPages);
+            int nThispage = intThisPages;
             int begin = 0; int middle = 0; int end = 0;
             string strPageList = null;
 
@@ -321,11 +321,11 @@ namespace OBNERIO.Common
 
         public static string strPageTW(int intCounts, int intPageSizes, int intPageCounts, int intThisPages, int InorOut, string strUrl)
         {
-            int nCounts = Convert.ToInt32(intCounts);
-            int nPageCounts = Convert.ToInt32(intPageCounts);
-            int nPageSizes = Convert.ToInt32(intPageSizes);
+            int nCounts = intCounts;
+            int nPageCounts = intPageCounts;
+            int nPageSizes = intPageSizes;
             int nPagesCountView = 10;
-            int nThispage = Convert.ToInt32(intThisPages);
+            int nThispage = intThisPages;
             int begin = 0; int middle = 0; int end = 0;
             string strPageList = null;
 

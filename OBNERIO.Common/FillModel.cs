@@ -23,7 +23,7 @@ namespace OBNERIO.Common
         public static void FillModels(object obj, Control parent, FillType fType)
         {
             // flush Field 
-            string filedName = "";
+            string fieldName = "";
             Type type = obj.GetType();
             PropertyInfo[] pInfos = type.GetProperties();
 
@@ -41,9 +41,9 @@ namespace OBNERIO.Common
                         // The first three characters of the ID are dropped as a type prefix, so
                         // "txtUserName" gives Substring(3, 8) = "UserName". An ID shorter than
                         // three characters throws ArgumentOutOfRangeException here.
-                        filedName = t.ID.Substring(3, t.ID.Length - 3);
+                        fieldName = t.ID.Substring(3, t.ID.Length - 3);
 
-                        if (pInfo.Name == filedName)
+                        if (pInfo.Name == fieldName)
                         {
                             type = pInfo.PropertyType;
                             switch (fType)
@@ -66,9 +66,9 @@ namespace OBNERIO.Common
                     else if (c is DropDownList)
                     {
                         DropDownList ddl = (DropDownList)c;
-                        filedName = ddl.ID.Substring(3, ddl.ID.Length - 3);
+                        fieldName = ddl.ID.Substring(3, ddl.ID.Length - 3);
 
-                        if (pInfo.Name == filedName)
+                        if (pInfo.Name == fieldName)
                         {
                             type = pInfo.PropertyType;
                             switch (fType)
@@ -97,9 +97,9 @@ namespace OBNERIO.Common
                     else if (c is Label)
                     {
                         Label l = (Label)c;
-                        filedName = l.ID.Substring(3, l.ID.Length - 3);
+                        fieldName = l.ID.Substring(3, l.ID.Length - 3);
 
-                        if (pInfo.Name == filedName)
+                        if (pInfo.Name == fieldName)
                         {
                             type = pInfo.PropertyType;
                             // Only label conversion failures are swallowed, and the property then
@@ -126,9 +126,9 @@ namespace OBNERIO.Common
                     else if (c is CheckBox)
                     {
                         CheckBox cb = (CheckBox)c;
-                        filedName = cb.ID.Substring(3, cb.ID.Length - 3);
+                        fieldName = cb.ID.Substring(3, cb.ID.Length - 3);
 
-                        if (pInfo.Name == filedName)
+                        if (pInfo.Name == fieldName)
                         {
                             type = pInfo.PropertyType;
                             switch (fType)
@@ -149,9 +149,9 @@ namespace OBNERIO.Common
                     else if (c is HiddenField)
                     {
                         HiddenField hf = (HiddenField)c;
-                        filedName = hf.ID.Substring(3, hf.ID.Length - 3);
+                        fieldName = hf.ID.Substring(3, hf.ID.Length - 3);
 
-                        if (pInfo.Name == filedName)
+                        if (pInfo.Name == fieldName)
                         {
                             type = pInfo.PropertyType;
                             switch (fType)

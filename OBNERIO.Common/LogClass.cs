@@ -35,7 +35,7 @@ namespace OBNERIO.Common
         {
             CheckLogFolder();
 
-            String m_LogFile = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["LogPath"].ToString() + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            String logFile = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["LogPath"].ToString() + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             StringBuilder strLog = new StringBuilder(1000);
             strLog.Append(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>\r\n");
 
@@ -50,7 +50,7 @@ namespace OBNERIO.Common
             // This appends UTF-16 text.
             lock (m_LogLock)//同一时间只让一个请求写日志
             {
-                using (StreamWriter sw = new StreamWriter(m_LogFile, true, Encoding.Unicode))
+                using (StreamWriter sw = new StreamWriter(logFile, true, Encoding.Unicode))
                 {
                     sw.Write(strLog);
                 }
