@@ -12,7 +12,7 @@ build:
 site: build
 	rm -rf $(SITE)
 	mkdir -p $(SITE)/bin
-	cp 010_OBNERIOBll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
+	cp OBNERIO.Bll/bin/$(CONFIG)/net48/*.dll $(SITE)/bin/
 	cp -r WebSite/. $(SITE)/
 	sqlite3 $(SITE)/App_Data/backend.db < $(SITE)/App_Data/Schema.sql
 

@@ -20,13 +20,12 @@ namespace OBNERIO.DALFactory
             // The concrete class must be named exactly MessageObj under that namespace;
             // CreateInstance needs a public parameterless constructor and returns null if the type
             // is not found.
-            string ClassNamespace = path + ".MessageObj";
+            string className = path + ".MessageObj";
             // Assembly.Load throws if no assembly with that name can be found; a missing class
             // gives null here rather than an exception.
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
             // A null result passes the cast and surfaces later as a NullReferenceException; a
             // class that exists but does not implement IMessage throws InvalidCastException here.
-            return (IMessage)objType;
+            return (IMessage)Assembly.Load(path).CreateInstance(className);
         }
 
         /// <summary>
@@ -35,9 +34,8 @@ namespace OBNERIO.DALFactory
         /// </summary>
         public static IAdmins CreateAdmins()
         {
-            string ClassNamespace = path + ".AdminsObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IAdmins)objType;
+            string className = path + ".AdminsObj";
+            return (IAdmins)Assembly.Load(path).CreateInstance(className);
         }
 
         /// <summary>
@@ -45,9 +43,8 @@ namespace OBNERIO.DALFactory
         /// </summary>
         public static IAbouts CreateAbouts()
         {
-            string ClassNamespace = path + ".AboutsObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IAbouts)objType;
+            string className = path + ".AboutsObj";
+            return (IAbouts)Assembly.Load(path).CreateInstance(className);
         }
 
         /// <summary>
@@ -55,9 +52,8 @@ namespace OBNERIO.DALFactory
         /// </summary>
         public static IOrders CreateOrders()
         {
-            string ClassNamespace = path + ".OrdersObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IOrders)objType;
+            string className = path + ".OrdersObj";
+            return (IOrders)Assembly.Load(path).CreateInstance(className);
         }
 
         /// <summary>
@@ -65,9 +61,8 @@ namespace OBNERIO.DALFactory
         /// </summary>
         public static IFlash CreateFlash()
         {
-            string ClassNamespace = path + ".FlashObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IFlash)objType;
+            string className = path + ".FlashObj";
+            return (IFlash)Assembly.Load(path).CreateInstance(className);
         }
 
         /// <summary>
@@ -75,65 +70,56 @@ namespace OBNERIO.DALFactory
         /// </summary>
         public static ITypes CreateTypes()
         {
-            string ClassNamespace = path + ".TypesObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (ITypes)objType;
+            string className = path + ".TypesObj";
+            return (ITypes)Assembly.Load(path).CreateInstance(className);
         }
 
         public static IProducts CreateProducts()
         {
-            string ClassNamespace = path + ".ProductsObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IProducts)objType;
+            string className = path + ".ProductsObj";
+            return (IProducts)Assembly.Load(path).CreateInstance(className);
         }
 
         public static ILinks CreateLinks()
         {
-            string ClassNamespace = path + ".LinksObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (ILinks)objType;
+            string className = path + ".LinksObj";
+            return (ILinks)Assembly.Load(path).CreateInstance(className);
         }
 
         public static IMemGroup CreateMemGroup()
         {
-            string ClassNamespace = path + ".MemGroupObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IMemGroup)objType;
+            string className = path + ".MemGroupObj";
+            return (IMemGroup)Assembly.Load(path).CreateInstance(className);
         }
 
         public static IMembers CreateMembers()
         {
-            string ClassNamespace = path + ".MembersObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IMembers)objType;
+            string className = path + ".MembersObj";
+            return (IMembers)Assembly.Load(path).CreateInstance(className);
         }
 
         public static IClassify CreateClassify()
         {
-            string ClassNamespace = path + ".ClassifyObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IClassify)objType;
+            string className = path + ".ClassifyObj";
+            return (IClassify)Assembly.Load(path).CreateInstance(className);
         }
 
         public static ISiteInfos CreateSiteInfos()
         {
-            string ClassNamespace = path + ".SiteInfosObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (ISiteInfos)objType;
+            string className = path + ".SiteInfosObj";
+            return (ISiteInfos)Assembly.Load(path).CreateInstance(className);
         }
 
         public static INews CreateNews()
         {
-            string ClassNamespace = path + ".NewsObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (INews)objType;
+            string className = path + ".NewsObj";
+            return (INews)Assembly.Load(path).CreateInstance(className);
         }
 
         public static IJobs CreateJobs()
         {
-            string ClassNamespace = path + ".JobsObj";
-            object objType = Assembly.Load(path).CreateInstance(ClassNamespace);
-            return (IJobs)objType;
+            string className = path + ".JobsObj";
+            return (IJobs)Assembly.Load(path).CreateInstance(className);
         }
     }
 }
