@@ -119,9 +119,9 @@ namespace OBNERIO.DALOleDbServer
             if (sql.IndexOf("@OrderSort") != -1) paras.Add(OleDbHelper.AddParam("@OrderSort", model.OrderSort, OleDbType.Integer, 0));
             if (sql.IndexOf("@Source") != -1) paras.Add(OleDbHelper.AddParam("@Source", model.Source, OleDbType.Integer, 0));
             if (sql.IndexOf("@ViewFlag") != -1) paras.Add(OleDbHelper.AddParam("@ViewFlag", model.ViewFlag, OleDbType.Boolean, 2));
-            Array parariter = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
-            paras.CopyTo(parariter, 0);
-            return parariter as OleDbParameter[];
+            Array paramArray = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
+            paras.CopyTo(paramArray, 0);
+            return paramArray as OleDbParameter[];
         }
 
         /// <summary>
@@ -376,9 +376,9 @@ namespace OBNERIO.DALOleDbServer
                 // The model is released after use, so this filter object cannot be reused for
                 // another query.
                 model = null;
-                Array parariter = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
-                paras.CopyTo(parariter, 0);
-                return parariter as OleDbParameter[];
+                Array paramArray = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
+                paras.CopyTo(paramArray, 0);
+                return paramArray as OleDbParameter[];
             }
         }
     }

@@ -25,7 +25,7 @@ namespace OBNERIO.DALOleDbServer
         public int Add(OrdersModel model, string sql)
         {
             // A parameter is built only for each placeholder that appears in the insert statement.
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, GetModelParameters(model, sql));
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sql, GetModelParameters(model, sql));
         }
 
 
@@ -40,7 +40,7 @@ namespace OBNERIO.DALOleDbServer
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
 
@@ -57,7 +57,7 @@ namespace OBNERIO.DALOleDbServer
             // binding needs the SET placeholders to come before the WHERE placeholders.
             OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
             DBFilters.IFilter = null;
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion
 

@@ -123,9 +123,9 @@ namespace OBNERIO.DALOleDbServer
             #endregion
 
             // Creating the array as OleDbParameter[] lets the cast succeed.
-            Array paramArrayDrived = Array.CreateInstance(typeof (OleDbParameter), parmArray.Count);
-            parmArray.CopyTo(paramArrayDrived, 0);
-            return paramArrayDrived as OleDbParameter[];
+            Array paramArray = Array.CreateInstance(typeof (OleDbParameter), parmArray.Count);
+            parmArray.CopyTo(paramArray, 0);
+            return paramArray as OleDbParameter[];
         }
 
         #endregion
@@ -269,11 +269,11 @@ namespace OBNERIO.DALOleDbServer
                 }
 
 
-                Array paramArrayDrived = Array.CreateInstance(typeof (OleDbParameter), aryParam.Count);
-                aryParam.CopyTo(paramArrayDrived, 0);
+                Array paramArray = Array.CreateInstance(typeof (OleDbParameter), aryParam.Count);
+                aryParam.CopyTo(paramArray, 0);
                 // The filter is single-use, because its model is gone after this call.
                 this.model = null;
-                return paramArrayDrived as OleDbParameter[];
+                return paramArray as OleDbParameter[];
             }
         }
 

@@ -28,7 +28,7 @@ namespace OBNERIO.DALOleDbServer
         {
             // Only placeholders that occur in the statement get a parameter, so an insert may name
             // any subset of the columns.
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, GetModelParameters(model, sql));
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sql, GetModelParameters(model, sql));
         }
 
 
@@ -43,7 +43,7 @@ namespace OBNERIO.DALOleDbServer
             sql = DBFilters.IFilter == null ? sql : DBFilters.IFilter.GetFilter(sql);
             OleDbParameter[] paras = DBFilters.IFilter == null ? null : DBFilters.IFilter.GetParamenters();
             DBFilters.IFilter = null;
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sql, paras);
         }
 
 
@@ -60,7 +60,7 @@ namespace OBNERIO.DALOleDbServer
             // by position, so this order must match the order of the placeholders in the statement.
             OleDbParameter[] orgParams = OleDbHelper.AppendParam(this.GetModelParameters(model, sql), DBFilters.IFilter == null ? new OleDbParameter[0] : DBFilters.IFilter.GetParamenters());
             DBFilters.IFilter = null;
-            return (int)DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
+            return DbHelper.ExecuteNonQuery(CommandType.Text, sqlstr, orgParams);
         }
         #endregion
 

@@ -177,9 +177,9 @@ namespace OBNERIO.DALOleDbServer
 
             // An array typed as OleDbParameter[] is created, so the cast below succeeds. An empty
             // SQL match gives an empty array.
-            Array paramArrayDrived = System.Array.CreateInstance(typeof(OleDbParameter), parmArray.Count);
-            parmArray.CopyTo(paramArrayDrived, 0);
-            return paramArrayDrived as OleDbParameter[];
+            Array paramArray = System.Array.CreateInstance(typeof(OleDbParameter), parmArray.Count);
+            parmArray.CopyTo(paramArray, 0);
+            return paramArray as OleDbParameter[];
         }
 
         #endregion
@@ -481,12 +481,12 @@ namespace OBNERIO.DALOleDbServer
                        }
 
                 
-                    Array paramArrayDrived = System.Array.CreateInstance(typeof(OleDbParameter), aryParam.Count);
-                    aryParam.CopyTo(paramArrayDrived, 0);
+                    Array paramArray = System.Array.CreateInstance(typeof(OleDbParameter), aryParam.Count);
+                    aryParam.CopyTo(paramArray, 0);
                     // Dropping the model makes a second GetFilter or GetParamenters call on this
                     // instance fail.
                     this.model = null;
-                    return paramArrayDrived as OleDbParameter[];
+                    return paramArray as OleDbParameter[];
             }
 
           

@@ -133,9 +133,9 @@ namespace OBNERIO.DALOleDbServer
             if (sql.IndexOf("@Working") != -1) paras.Add(OleDbHelper.AddParam("@Working", model.Working, OleDbType.Boolean, 2));
             // Copies the untyped list into a typed OleDbParameter array of exactly the collected
             // count. The count is zero when no placeholder matches.
-            Array parariter = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
-            paras.CopyTo(parariter, 0);
-            return parariter as OleDbParameter[];
+            Array paramArray = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
+            paras.CopyTo(paramArray, 0);
+            return paramArray as OleDbParameter[];
         }
 
         /// <summary>
@@ -293,9 +293,9 @@ namespace OBNERIO.DALOleDbServer
                 // The model is discarded after use. Calling this filter again throws on model
                 // access, so each instance serves one query.
                 model = null;
-                Array parariter = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
-                paras.CopyTo(parariter, 0);
-                return parariter as OleDbParameter[];
+                Array paramArray = Array.CreateInstance(typeof(OleDbParameter), paras.Count);
+                paras.CopyTo(paramArray, 0);
+                return paramArray as OleDbParameter[];
             }
         }
     }
