@@ -4,7 +4,7 @@ namespace OBNERIO.Config
 {
     public class DBConfig
     {
-        #region Acess2003
+        #region Access2003
         /// <summary>
         /// Static initializer runs on first use of DBConfig; a missing "Access2003" entry throws
         /// TypeInitializationException there.
